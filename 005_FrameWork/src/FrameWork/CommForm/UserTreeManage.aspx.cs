@@ -1,0 +1,45 @@
+namespace FrameWork.CommForm
+{
+	using System;
+	using System.Web;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using GcPopedom.PopedomClass;//引用用户权限 
+	using BasePageClass;
+	using NormeZa.Web.ChooseDbGrid;
+	using NormeZa.Web.Pagination;
+	/// <summary>
+	///		UserTreeManage 的摘要说明。
+	/// </summary>
+	public class UserTreeManage : BasePage
+	{
+        PopedomService PdmClass = new PopedomService();
+		protected void Page_Load(object sender, System.EventArgs e)
+		{
+			Response.ContentType="text/xml";
+			if(!IsPostBack)
+			{	
+				Page.Response.Write(PdmClass.BuildUserTreeXML());
+			}
+		}
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		设计器支持所需的方法 - 不要使用代码编辑器修改
+		///		此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+
+		}
+		#endregion
+	}
+}
