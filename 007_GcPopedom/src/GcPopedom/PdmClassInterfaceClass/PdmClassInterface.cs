@@ -1,0 +1,11 @@
+using System;
+
+namespace GcPopedom.PdmClassInterfaceClass
+{
+	/// <summary>
+	/// 权限处理类接口
+	/// </summary>
+	public interface PdmClassInterface
+	{
+	}
+}
