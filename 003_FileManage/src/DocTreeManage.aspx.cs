@@ -2,7 +2,6 @@ using System;
 using System.Web;
 
 using StructuralClass;
-using MiddleClass.BaseTree;
 
 public class FileManage_DocTreeManage : BasePageClass.BasePage
 {

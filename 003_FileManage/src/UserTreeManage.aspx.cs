@@ -4,8 +4,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using NormeZa.Web.Pedestal;
-using NormeZa.OOP.Pedestal;
 using MiddleClass.DBFunction;
 using MiddleClass.FileManage;
 

@@ -14,7 +14,7 @@ namespace FrameWork.Popedom
 	/// </summary>
     public partial class FormsEdit : BasePageClass.BasePage
 	{
-		PdmClassStructuralClass.PopedomListInf dPdmList = new PdmClassStructuralClass.PopedomListInf();
+		GcPopedom.PdmClassStructuralClass.PopedomListInf dPdmList = new GcPopedom.PdmClassStructuralClass.PopedomListInf();
 		
 		protected void Page_Load(object sender, System.EventArgs e)
 		{

@@ -16,7 +16,7 @@ namespace FrameWork.Popedom
 	/// </summary>
     public partial class RolesTreeEdit : BasePageClass.BasePage
 	{
-		PdmClassStructuralClass.RoleMenuPdmInf dRoleMenu = new PdmClassStructuralClass.RoleMenuPdmInf();
+		GcPopedom.PdmClassStructuralClass.RoleMenuPdmInf dRoleMenu = new GcPopedom.PdmClassStructuralClass.RoleMenuPdmInf();
 
 		protected void Page_Load(object sender, System.EventArgs e)
 		{

@@ -692,7 +692,7 @@ namespace ComFunction
 				mailObj.Priority=MailPriority.High;
 
 				NetworkCredential myCredential=new NetworkCredential("SMTP_USER_PLACEHOLDER","SMTP_PASSWORD_PLACEHOLDER");	//验证用户名和密码
-				SmtpClient sc=new SmtpClient("smtp.163.com");									//实例化全局发送邮件变量
+				SmtpClient sc=new SmtpClient(System.Configuration.ConfigurationSettings.AppSettings["SmtpServer"]);									//实例化全局发送邮件变量
 				sc.Credentials=myCredential;
 				sc.Send(mailObj);
 				return 1;
@@ -715,6 +715,9 @@ namespace ComFunction
 		dtNoSplitShortDate=3,//YYMMDD
 		dtNoSplitLongTime=4,//YYYYMMDDHH24MISS
 		dtNoSplitShortTime=5,//YYMMDDHH24MISS
-		dtChinaDate=6//中文格式日期
+		dtChinaDate=6,//中文格式日期
+		DateLongStr=dtNoSplitLongTime,//YYYYMMDDHH24MISS
+		FullDate=dtLong,//长日期
+		DateTimeStr=dtLong//长日期
 	}
 }

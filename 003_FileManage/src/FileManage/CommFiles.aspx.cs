@@ -6,8 +6,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using NormeZa.Web.Pedestal;
-using NormeZa.OOP.Pedestal;
 using MiddleClass.DBFunction;
 using StructuralClass.FileManage;
 using MiddleClass.FileManage;

@@ -3,8 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using NormeZa.Web.Pedestal;
-using NormeZa.OOP.Pedestal;
 using MiddleClass.DBFunction;
 using NormeZa.Web.Pagination;
 using NormeZa.Web.ChooseDbGrid;

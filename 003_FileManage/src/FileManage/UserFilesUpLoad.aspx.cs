@@ -5,7 +5,6 @@ namespace FileManage
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using NormeZa.Web.UpLoad;
-	using Microsoft.Web.UI.WebControls;
 	using MiddleClass.DBFunction;
 	using MiddleClass.FileManage;
 	using Crypt;
