@@ -142,7 +142,7 @@ namespace SetupClass
 							XmlElement ee = (XmlElement)node2;
 							if (ee.Attributes["key"].InnerXml=="ConnectString")
 							{
-								ee.Attributes["value"].Value = string.Format("user id={0};pwd=;data source={1};initial catalog=FileManage;Connection Reset=false",sUserID,sServerName);
+								ee.Attributes["value"].Value = string.Format("user id={0};pwd=;data source={1};initial catalog=FileManage",sUserID,sServerName);
 							}
 						}
 					}

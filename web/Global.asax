@@ -1,0 +1,1 @@
+<%@ Application Inherits="FileManage.Global" Language="C#" %>
