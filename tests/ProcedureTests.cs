@@ -24,7 +24,7 @@ namespace FileManage.Tests
 		public void PaginationPagesFromOneAndKeepsAnOrConditionTogether()
 		{
 			GcChooseDbGrid grid = new GcChooseDbGrid { IsHighLight = false };
-			pdm.GetPagination(grid, "Base_Department", 2, 2, "DeptID", "Asc", "DeptID", "", " order by DeptID");
+			pdm.GetPagination(grid, "Base_Department", 2, 2, "DeptID", "Asc", "DeptID", "DeptID in ('01','11','12')", " order by DeptID");
 			Assert.Equal(new[] { "12" }, Column(grid, 0));
 
 			pdm.GetPagination(grid, "Base_Department", 1, 2, "DeptID", "Asc", "DeptID", "DeptID='01' or DeptID='12'", " order by DeptID");
@@ -39,7 +39,7 @@ namespace FileManage.Tests
 		{
 			GcChooseDbGrid grid = new GcChooseDbGrid { IsHighLight = false };
 			pdm.GetViewPagination(grid, "select dt.DeptID,isnull(pdt.DeptName,'无上级部门') as ParentName from Base_Department dt left join Base_Department pdt on dt.ParentID=pdt.DeptID ",
-				2, 1, "DeptID", "Asc", "*", "DeptID like('%1%')", " order by DeptID");
+				2, 1, "DeptID", "Asc", "*", "DeptID like('%1') or DeptID like('1%')", " order by DeptID");
 			Assert.Equal(new[] { "01", "11" }, Column(grid, 0));
 			Assert.Equal(new[] { "无上级部门", "本公司" }, Column(grid, 1));
 		}

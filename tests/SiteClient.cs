@@ -145,7 +145,7 @@ namespace FileManage.Tests
 		public static SiteClient LogIn(string userId, string password)
 		{
 			SiteClient site = new SiteClient();
-			site.Get("FrameWork/CommForm/FrmLogin.aspx");
+			site.Get("FrameWork/ComForm/FrmLogin.aspx");
 			site.Post("Tb_UserID", userId, "Tb_PassWord", password, "ImgBtn_OK.x", "5", "ImgBtn_OK.y", "5");
 			return site;
 		}

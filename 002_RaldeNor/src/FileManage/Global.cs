@@ -28,11 +28,6 @@ namespace FileManage
 		#region 应用程序事件处理
 		protected void Application_Start(Object sender, EventArgs e)
 		{
-			if (timer == null)
-			{
-				timer = new Timer(new TimerCallback(ScheduledWorkCallback), sender,0, interval);
-			}
-
 			//初始化注册用户列表信息 
 			DataTable dtOnLine = new DataTable();
 			dtOnLine.Columns.Add("UserID");
@@ -54,7 +49,11 @@ namespace FileManage
 			Application["UserOnLine"] = dtOnLine;
 			Application.UnLock();
 
-             
+			//定时清除超时的在线用户(表存入Application之后才启动, 否则第一次清除会把空表存回)
+			if (timer == null)
+			{
+				timer = new Timer(new TimerCallback(ScheduledWorkCallback), sender,0, interval);
+			}
 		}
 
 		protected void Session_Start(Object sender, EventArgs e)

@@ -29,6 +29,7 @@ namespace GcPopedom.PdmClassInterfaceClass
 		int ChangePW(string aNewPw,string aUserID);
 
 		//菜单
+		string GetUserMenuTree(string pUserID);
 		MenusInfo GetMenusInfo(string SMenuID);
 		int AddMenusInfo(MenusInfo SMenusInfo);
 		int ModMenusInfo(MenusInfo SMenusInfo,string SMenuID);

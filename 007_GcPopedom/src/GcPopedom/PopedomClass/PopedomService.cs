@@ -186,6 +186,24 @@ namespace GcPopedom.PopedomClass
 		#region 菜单管理
 
 		/// <summary>
+		/// 获取用户菜单树结构(按用户的角色与附加菜单)
+		/// </summary>
+		/// <param name="pUserID">用户代码</param>
+		/// <returns>HTML格式的树结构串</returns>
+		public string GetUserMenuTreeView(string pUserID)
+		{
+			return "<SCRIPT LANGUAGE=JavaScript>\r" 
+			+ "<!--\rvar tree = new TreeView('tree'); \r"			
+			+ "tree.setIconPath('../SubTreeView/'); \r"
+			+ "tree.nodes['-1_0'] = 'text:系统菜单;url:DeskMain.aspx;'; \r"
+			+ clsPdmClass.GetUserMenuTree(pUserID)
+			+ "tree.setTarget('mainframe');\r"
+			+ "document.write(tree.toString());\r"
+			+ "//-->\r"
+			+ "</SCRIPT>";
+		}
+
+		/// <summary>
 		/// 获取菜单信息
 		/// </summary>
 		/// <param name="pMenuID">菜单代码</param>
