@@ -61,7 +61,7 @@ TreeView.prototype.toString = function () {
 				+ '" width="16" height="16" border="0" align="absmiddle" alt="">';
 			if (n.url) {
 				var target = n.target || self.target;
-				html += '<a href="' + TreeView.escape(n.url) + '"' + (target ? ' target="' + TreeView.escape(target) + '"' : '') + '>' + text + '</a>';
+				html += '<a href="' + TreeView.escape(n.url) + '"' + (target ? ' target="' + TreeView.escape(target) + '" onclick="return TreeView.go(this)"' : '') + '>' + text + '</a>';
 			} else if (hasKids) {
 				html += '<a href="javascript:void(0)" onclick="TreeView.toggle(\'' + id + '\')" style="text-decoration:none;color:inherit">' + text + '</a>';
 			} else {
@@ -74,4 +74,13 @@ TreeView.prototype.toString = function () {
 		return html;
 	}
 	return '<div class="TreeView">' + draw(roots, 0) + '</div>';
+};
+
+// Browsers look a frame name up from the top window, and the desktop's work area is a 'mainframe'
+// too: a link goes to the frame of its target's name beside the tree first.
+TreeView.go = function (a) {
+	var frame = parent != window ? parent.frames[a.target] : null;
+	if (!frame) return true;
+	frame.location.href = a.href;
+	return false;
 };

@@ -282,7 +282,7 @@ namespace FileManage
                 //删除记录及物理删除文件
                 if (FileMClass.DelDocFilesInfo(SysId, FileName) == 1)
                 {
-                    FunClass.OpenPage(this.Page, "QueryCommFile.aspx?pType=2&pID=" + Hd_IDValue.Value);
+                    FunClass.OpenPage(this.Page, "QueryCommFile.aspx?pType=" + Hd_Type.Value + "&pID=" + Hd_IDValue.Value);
                 }
                 else
                 {
@@ -294,7 +294,7 @@ namespace FileManage
             {
                 if (FileMClass.ChkDocFilesInfo(e.CommandArgument.ToString()) == 1)
                 {
-                    FunClass.OpenPage(this.Page, "QueryCommFile.aspx?pType=2&pID=" + Hd_IDValue.Value);
+                    FunClass.OpenPage(this.Page, "QueryCommFile.aspx?pType=" + Hd_Type.Value + "&pID=" + Hd_IDValue.Value);
                 }
                 else
                 {

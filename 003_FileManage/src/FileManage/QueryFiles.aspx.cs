@@ -104,7 +104,7 @@ namespace FileManage
             }
             if (this.Rb_Type.SelectedIndex == 0)
             {
-                sqlWhere = " ReadDept='01' or ','+Auditer+',' like '%," + this.Session["UserID"].ToString() + ",%' or ','+ReadDept+',' like '%," + this.Session["DepartNo"].ToString() + ",%'";
+                sqlWhere = sqlWhere + " and (ReadDept='01' or ','+Auditer+',' like '%," + this.Session["UserID"].ToString() + ",%' or ','+ReadDept+',' like '%," + this.Session["DepartNo"].ToString() + ",%'";
                 sqlLevel = this.Session["DepartNo"].ToString();
 
                 totalLevel = sqlLevel.Length / 2;
@@ -112,6 +112,7 @@ namespace FileManage
                 {
                     sqlWhere = sqlWhere + " or ','+ReadDept+',' like '%," + sqlLevel.Substring(0, sqlLevel.Length - i * 2) + ",%'";
                 }
+                sqlWhere = sqlWhere + ")";
             }
             else if (this.Rb_Type.SelectedIndex == 1)
                 sqlWhere = sqlWhere + " and CreateID = '" + this.Session["UserID"].ToString() + "'";

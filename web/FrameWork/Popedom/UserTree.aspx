@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="FrameWork.Popedom.UserTree" %>
+<html>
+<head>
+<title>用户树</title>
+<script type="text/javascript" src="../SubTreeView/TreeView.js"></script>
+</head>
+<body style="margin:2px;font-size:12px">
+<form id="FrmUserTree" runat="server">
+<table cellpadding="2">
+	<tr><td>
+		<asp:ImageButton ID="ImgBtn_refresh" runat="server" ImageUrl="../ComForm/CommImage/refresh.gif" AlternateText="刷新" ToolTip="刷新" />
+		<label for="ImgBtn_refresh" style="cursor:pointer;color:blue">刷新</label>
+	</td></tr>
+	<tr><td id="Td_UserTree" runat="server"></td></tr>
+</table>
+</form>
+</body>
+</html>
