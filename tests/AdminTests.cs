@@ -1,11 +1,11 @@
 using System;
-using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using GcPopedom.PdmClassStructuralClass;
 using GcPopedom.PopedomClass;
 using Xunit;
+using static FileManage.Tests.TestData;
 
 namespace FileManage.Tests
 {
@@ -18,11 +18,6 @@ namespace FileManage.Tests
 	{
 		static readonly Random random = new Random();
 
-		internal static string NewId(string prefix)
-		{
-			lock (random) return prefix + random.Next(0x10000000, int.MaxValue).ToString("X8");
-		}
-
 		/// <summary>A number no other test uses, as text of the given length, without zeros (codes are counted up as numbers).</summary>
 		internal static string NewNumber(int length)
 		{
@@ -34,47 +29,9 @@ namespace FileManage.Tests
 			return SiteClient.Root + "FrameWork/" + path;
 		}
 
-		internal static string NewRole()
-		{
-			string code = NewId("R7");
-			Assert.Equal(1, new PopedomService().AddRoleList(new RoleListInf { pRoleCode = code, pRoleName = "角色" + code, pRemarks = "", pFlag = "0" }));
-			return code;
-		}
-
-		/// <summary>A user of the role (the administrators' role is JS01), in 业务部 unless told, password "pw".</summary>
-		internal static string NewUser(string role, string dept = "12")
-		{
-			string id = NewId("A7");
-			PopedomService pdm = new PopedomService();
-			Assert.Equal(1, pdm.AddUsers(new UserListInf
-			{
-				pUserID = id, pSysID = pdm.GetUserSysID(), pUserName = "用户" + id, pDepartNo = dept, pDepartName = "部门" + dept,
-				pPositionNo = "02", pPositionName = "职员", pEnable = "1", pPassWord = "pw", pRemarks = "", pRoleCode = role
-			}));
-			return id;
-		}
-
-		internal static SiteClient LogIn(string userId)
-		{
-			SiteClient site = SiteClient.LogIn(userId, "pw");
-			Assert.True(site.Html.Contains("OpenNewAndColseParent(0)"), "No login: " + site.Html);
-			return site;
-		}
-
 		internal static SiteClient Admin()
 		{
 			return LogIn(NewUser("JS01"));
-		}
-
-		internal static string Scalar(string sql, params object[] values)
-		{
-			using (SqlConnection con = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectString"]))
-			using (SqlCommand cmd = new SqlCommand(sql, con))
-			{
-				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-				con.Open();
-				return Convert.ToString(cmd.ExecuteScalar()).Trim();
-			}
 		}
 
 		/// <summary>The name of the radio button of the grid row whose cell <paramref name="column"/> holds the value.</summary>
@@ -278,7 +235,7 @@ namespace FileManage.Tests
 		[Fact]
 		public void ARoleGetsScreenRightsAndMenus()
 		{
-			string role = NewRole();
+			string role = NewRole(withOptions: false);
 			SiteClient site = Admin();
 			site.Get(Page("Popedom/QueryRolePopedom.aspx?pID=" + role + "&pDisplayType=1"));
 			site.Post("Btn_AddPdm", "增加权限");
@@ -305,7 +262,7 @@ namespace FileManage.Tests
 		[Fact]
 		public void ARoleGetsANewMenuThatShowsInItsUsersMenu()
 		{
-			string role = NewRole(), user = NewUser(role), folder = new PopedomService().GetMenuID("0");
+			string role = NewRole(withOptions: false), user = NewUser(role), folder = new PopedomService().GetMenuID("0");
 			SiteClient site = Admin();
 			AddMenu(site, "0", folder, "目录" + folder, "");
 			AddMenu(site, folder, folder + "01", "菜单" + folder, "../Popedom/ShowOnlines.aspx");
@@ -417,7 +374,7 @@ namespace FileManage.Tests
 		[Fact]
 		public void TheRightsOfAUsersRoleDisableOrHideButtons()
 		{
-			string role = NewRole(), user = NewUser(role);
+			string role = NewRole(withOptions: false), user = NewUser(role);
 			PopedomService pdm = new PopedomService();
 			Assert.Equal(1, pdm.AddRolePdm(new RolePdmInf { pRoleCode = role, pFormName = "../Popedom/QueryDepts.aspx", pFormCaption = "部门管理",
 				pProperty = "01200000000000000000000000000000000000000" }));
@@ -441,14 +398,14 @@ namespace FileManage.Tests
 			PopedomService pdm = new PopedomService();
 			Assert.Equal(1, pdm.AddDeptInfo(new DeptInf { pDeptID = parent, pDeptName = "上级" + parent, pParentID = "01", pRemarks = "" }));
 			Assert.Equal(1, pdm.AddDeptInfo(new DeptInf { pDeptID = parent + "01", pDeptName = "下级" + parent, pParentID = parent, pRemarks = "" }));
-			AdminTests.NewUser("JS02", parent + "01");
+			NewUser("JS02", parent + "01");
 			SiteClient site = AdminTests.Admin();
 			site.Get(Page("Popedom/QueryDepts.aspx?pID=" + parent));
 			AdminTests.Press(site, "Gcg_Dept", parent, 1, "Btn_Del", "删除");
 			Assert.Equal("此部门信息已经被使用或者有子部门,不能删除!", AdminTests.Alert(site));
 			AdminTests.Press(site, "Gcg_Dept", parent + "01", 1, "Btn_Del", "删除");
 			Assert.Equal("此部门信息已经被使用或者有子部门,不能删除!", AdminTests.Alert(site));
-			Assert.Equal("2", AdminTests.Scalar("select count(*) from Base_Department where DeptID like @p0", parent + "%"));
+			Assert.Equal("2", Scalar("select count(*) from Base_Department where DeptID like @p0", parent + "%"));
 			site.Get(Page("Popedom/QueryDepts.aspx?pID=0"));
 			site.Post("Btn_Add", "增加");
 			Assert.Equal("企业信息已经设置了,请你增加企业部门信息!", AdminTests.Alert(site));
@@ -460,8 +417,8 @@ namespace FileManage.Tests
 		[Fact]
 		public void AdminsysAndOneselfAreNotDeleted()
 		{
-			string admin = AdminTests.NewUser("JS01");
-			SiteClient site = AdminTests.LogIn(admin);
+			string admin = NewUser("JS01");
+			SiteClient site = LogIn(admin);
 			site.Get(Page("Popedom/QueryUserPopedom.aspx?pID=0&pDisplayType=0"));
 			AdminTests.Press(site, "Gcg_UserList", "ADMINSYS", 1, "Btn_DelUser", "删除用户");
 			Assert.Equal("系统超级用户是不能删除!", AdminTests.Alert(site));
@@ -470,19 +427,19 @@ namespace FileManage.Tests
 			site.Get(Page("Popedom/QueryUserPopedom.aspx?pID=ADMINSYS&pDisplayType=1"));
 			site.Post("Btn_DelUser1", "删除用户");
 			Assert.Equal("系统超级用户是不能删除!", AdminTests.Alert(site));
-			Assert.Equal("2", AdminTests.Scalar("select count(*) from Pdm_UserID where UserID in ('ADMINSYS', @p0)", admin));
+			Assert.Equal("2", Scalar("select count(*) from Pdm_UserID where UserID in ('ADMINSYS', @p0)", admin));
 		}
 
 		[Fact]
 		public void ARoleInUseIsNotDeleted()
 		{
-			string role = AdminTests.NewRole();
-			AdminTests.NewUser(role);
+			string role = NewRole(withOptions: false);
+			NewUser(role);
 			SiteClient site = AdminTests.Admin();
 			site.Get(Page("Popedom/QueryRolePopedom.aspx?pID=0&pDisplayType=0"));
 			AdminTests.Press(site, "Gcg_RoleList", role, 1, "Btn_DelRole", "删除角色");
 			Assert.Equal("此角色信息下有对应的角色权限,不能删除角色信息!", AdminTests.Alert(site));
-			Assert.Equal("1", AdminTests.Scalar("select count(*) from Pdm_RoleList where RoleCode=@p0", role));
+			Assert.Equal("1", Scalar("select count(*) from Pdm_RoleList where RoleCode=@p0", role));
 		}
 
 		[Fact]
@@ -492,7 +449,7 @@ namespace FileManage.Tests
 			site.Get(Page("Popedom/PopedomList.aspx?pID=../Popedom/QueryDepts.aspx&pDisplayType=1"));
 			site.Post("Btn_DelPdm1", "删除屏幕");
 			Assert.Equal("此屏幕信息下有按钮,不能删除屏幕信息!", AdminTests.Alert(site));
-			Assert.Equal("1", AdminTests.Scalar("select count(*) from Pdm_PopedomList where FormName='../Popedom/QueryDepts.aspx'"));
+			Assert.Equal("1", Scalar("select count(*) from Pdm_PopedomList where FormName='../Popedom/QueryDepts.aspx'"));
 		}
 
 		[Fact]
@@ -502,7 +459,7 @@ namespace FileManage.Tests
 			site.Get(Page("Popedom/QueryMenus.aspx"));
 			AdminTests.Press(site, "Gcg_Menu", "001", 1, "Btn_Del", "删除");
 			Assert.Equal("此菜单下有子菜单,不能删除此菜单!", AdminTests.Alert(site));
-			Assert.Equal("1", AdminTests.Scalar("select count(*) from Pdm_MenuTree where MenuID='001'"));
+			Assert.Equal("1", Scalar("select count(*) from Pdm_MenuTree where MenuID='001'"));
 		}
 
 		[Fact]
@@ -514,16 +471,16 @@ namespace FileManage.Tests
 			Assert.Equal("不能修改的此数据字典数据!", AdminTests.Alert(site));
 			AdminTests.Press(site, "Gcg_Dict", "11", 2, "Btn_Del", "删除");
 			Assert.Equal("不能删除的此数据字典数据!", AdminTests.Alert(site));
-			Assert.Equal("1", AdminTests.Scalar("select count(*) from Base_Dictionary where DictName='文档类型' and Code='11'"));
+			Assert.Equal("1", Scalar("select count(*) from Base_Dictionary where DictName='文档类型' and Code='11'"));
 		}
 
 		[Fact]
 		public void AUserOfAnotherRoleIsTurnedAway()
 		{
-			string role = AdminTests.NewRole(), user = AdminTests.NewUser(role);
+			string role = NewRole(withOptions: false), user = NewUser(role);
 			Assert.Equal(1, new PopedomService().AddRolePdm(new RolePdmInf { pRoleCode = role, pFormName = "../Popedom/QueryMenus.aspx",
 				pFormCaption = "菜单管理", pProperty = "10000000000000000000000000000000000000000" }));
-			SiteClient site = AdminTests.LogIn(user);
+			SiteClient site = LogIn(user);
 			foreach (string page in new[] { "DeptMain", "UserMain", "RoleMain", "DictsMain" })
 			{
 				site.Get(Page("Popedom/" + page + ".aspx"));

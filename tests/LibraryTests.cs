@@ -1,12 +1,10 @@
 using System;
-using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;
-using GcPopedom.PdmClassStructuralClass;
-using GcPopedom.PopedomClass;
 using MiddleClass.FileManage;
 using StructuralClass.FileManage;
 using Xunit;
+using static FileManage.Tests.TestData;
 
 namespace FileManage.Tests
 {
@@ -18,14 +16,8 @@ namespace FileManage.Tests
 	/// </summary>
 	public class LibraryTests
 	{
-		static readonly Random random = new Random();
 		static readonly object ids = new object();
 		readonly FileManageClass files = new FileManageClass();
-
-		static string NewId(string prefix)
-		{
-			lock (random) return prefix + random.Next(0x10000000, int.MaxValue).ToString("X8");
-		}
 
 		/// <summary>A department code no other test uses (two levels of two characters).</summary>
 		static string NewDept()
@@ -33,39 +25,12 @@ namespace FileManage.Tests
 			return NewId("Z").Substring(0, 4);
 		}
 
-		/// <summary>A user of the role in the department, password "pw".</summary>
-		static string NewUser(string role, string dept)
-		{
-			string id = NewId("T8");
-			PopedomService pdm = new PopedomService();
-			Assert.Equal(1, pdm.AddUsers(new UserListInf
-			{
-				pUserID = id, pSysID = pdm.GetUserSysID(), pUserName = "用户" + id, pDepartNo = dept, pDepartName = "部门" + dept,
-				pPositionNo = "02", pPositionName = "职员", pEnable = "1", pPassWord = "pw", pRemarks = "", pRoleCode = role
-			}));
-			return id;
-		}
-
 		/// <summary>Logs in where index.aspx sends the user, then opens the library from the menu's link.</summary>
-		static SiteClient LogIn(string user)
+		static SiteClient LogInToLibrary(string user)
 		{
-			SiteClient site = new SiteClient();
-			site.Get("FrameWork/ComForm/index.aspx");
-			site.Post("Tb_UserID", user, "Tb_PassWord", "pw", "ImgBtn_OK.x", "5", "ImgBtn_OK.y", "5");
-			Assert.Contains("OpenNewAndColseParent(0)", site.Html);
+			SiteClient site = LogInFromIndex(user);
 			site.Get("../../FileManage/CommFile.aspx");
 			return site;
-		}
-
-		static string Scalar(string sql, params object[] values)
-		{
-			using (SqlConnection con = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectString"]))
-			using (SqlCommand cmd = new SqlCommand(sql, con))
-			{
-				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-				con.Open();
-				return Convert.ToString(cmd.ExecuteScalar()).Trim();
-			}
 		}
 
 		/// <summary>A library (DocType 11 needs approval, 12 is public), stored as DocDBsEdit stores it.</summary>
@@ -115,7 +80,7 @@ namespace FileManage.Tests
 		public void AdminCreatesEditsAndDeletesALibrary()
 		{
 			string dept = NewDept(), admin = NewUser("JS01", dept), auditer = NewUser("JS02", "11");
-			SiteClient site = LogIn(admin);
+			SiteClient site = LogInToLibrary(admin);
 			// The pickers' trees offer the auditor and the departments.
 			Assert.Contains("id=\"" + auditer + "\"", site.Get("../FrameWork/CommForm/UserTreeManage.aspx"));
 			Assert.Contains("id=\"12\"", site.Get("DeptTreeManage.aspx"));
@@ -147,7 +112,7 @@ namespace FileManage.Tests
 		{
 			string dept = NewDept(), auditer = NewUser("JS02", dept);
 			string docId = NewLibrary("11", auditer, dept);
-			SiteClient site = LogIn(auditer);
+			SiteClient site = LogInToLibrary(auditer);
 			site.Get("QueryCommFile.aspx?pType=1&pID=" + docId);
 			site.Post("ImgBtn_NewFolder.x", "3", "ImgBtn_NewFolder.y", "3");
 			string dirId = SiteClient.FormFields(site.Html)["Tb_DirID"];
@@ -179,7 +144,7 @@ namespace FileManage.Tests
 		{
 			string dept = NewDept(), user = NewUser("JS02", dept);
 			string docId = NewLibrary("12", NewId("A"), dept), dirId = NewFolder(docId, dept);
-			SiteClient site = LogIn(user);
+			SiteClient site = LogInToLibrary(user);
 			byte[] content = Encoding.UTF8.GetBytes("文档内容 " + NewId(""));
 			string fileId = Upload(site, dirId, "报告.txt", content, "");
 			Assert.Equal(content, site.Download("/FileManage/EntpseFileDB/EntpseFile/" + fileId));
@@ -211,7 +176,7 @@ namespace FileManage.Tests
 			foreach (string name in names)
 				Assert.Equal(1, files.AddDocFilesInfo(new DocFilesInf { pDocID = docId, pDirID = dirId, pFileID = name + ".txt", pFileImage = "<img src=FileType/txt.gif>",
 					pFileName = name, pFileSize = "10", pState = "11", pCreateID = "X", pCreater = "X", pCreateDate = now, pRemarks = "" }));
-			SiteClient site = LogIn(auditer);
+			SiteClient site = LogInToLibrary(auditer);
 			site.Get("QueryCommFile.aspx?pType=2&pID=" + dirId);
 			string approve = RowControl(site.Html, names[0], "ImgBtn_ChkFile");
 			site.Post(approve + ".x", "3", approve + ".y", "3");
@@ -233,12 +198,12 @@ namespace FileManage.Tests
 			string readable = NewLibrary("12", NewId("A"), otherDept + "," + dept), other = NewLibrary("12", NewId("A"), otherDept);
 			string dirId = NewFolder(readable, otherDept + "," + dept);
 			byte[] content = Encoding.UTF8.GetBytes("给读者的内容 " + NewId(""));
-			string fileId = Upload(LogIn(uploader), dirId, "读物.txt", content, "读物" + dirId);
+			string fileId = Upload(LogInToLibrary(uploader), dirId, "读物.txt", content, "读物" + dirId);
 			string sysId = Scalar("select SysID from File_DocFiles where FileID=@p0", fileId);
 			Assert.Equal(1, files.AddDocFilesInfo(new DocFilesInf { pDocID = readable, pDirID = dirId, pFileID = "x.txt", pFileImage = "", pFileName = "未审" + dirId,
 				pFileSize = "1", pState = "11", pCreateID = "X", pCreater = "X", pCreateDate = DateTime.Now.ToString(), pRemarks = "" }));
 
-			SiteClient site = LogIn(reader);
+			SiteClient site = LogInToLibrary(reader);
 			site.Get("QueryCommFile.aspx?pID=0");
 			Assert.Contains(">" + readable + "<", site.Html);
 			Assert.DoesNotContain(">" + other + "<", site.Html);
@@ -273,7 +238,7 @@ namespace FileManage.Tests
 				pFileName = "移动" + from, pFileSize = "1", pState = "12", pCreateID = "X", pCreater = "X", pCreateDate = now, pRemarks = "" }));
 			string sysId = Scalar("select SysID from File_DocFiles where FileName=@p0", "移动" + from);
 
-			SiteClient site = LogIn(auditer);
+			SiteClient site = LogInToLibrary(auditer);
 			site.Get("ShowDocFileDetail.aspx?pSysID=" + sysId);
 			site.Post("ImgBtn_MoveDir.x", "3", "ImgBtn_MoveDir.y", "3");
 			Assert.Contains("MoveTree('" + from + "','" + sysId + "','" + docId + "');", site.Html);
@@ -292,9 +257,9 @@ namespace FileManage.Tests
 		{
 			string dept = NewDept(), user = NewUser("JS02", dept);
 			string docId = NewLibrary("12", NewId("A"), dept), dirId = NewFolder(docId, dept);
-			string fileId = Upload(LogIn(user), dirId, "新.doc", Encoding.UTF8.GetBytes("x"), "新文档" + dirId);
+			string fileId = Upload(LogInToLibrary(user), dirId, "新.doc", Encoding.UTF8.GetBytes("x"), "新文档" + dirId);
 			string sysId = Scalar("select SysID from File_DocFiles where FileID=@p0", fileId);
-			SiteClient site = LogIn(NewUser("JS02", dept));
+			SiteClient site = LogInToLibrary(NewUser("JS02", dept));
 			site.Get("../FrameWork/ComForm/DeskMain.aspx");
 			Assert.Contains("<img src=FileType/doc.gif><a href='javascript:;'  onclick='javascript:ShowDocFileDetail(" + sysId + ");'> 新文档" + dirId + "</a>", site.Html);
 		}
@@ -309,7 +274,7 @@ namespace FileManage.Tests
 			string sysId = Scalar("select SysID from File_DocFiles where FileName=@p0", "拒" + dirId);
 
 			// Not the admin: the library buttons are disabled.
-			SiteClient site = LogIn(user);
+			SiteClient site = LogInToLibrary(user);
 			site.Get("QueryCommFile.aspx?pID=0");
 			Assert.Matches("<input type=\"submit\" name=\"Btn_AddDoc\"[^>]*disabled=\"disabled\"", site.Html);
 			Assert.Matches("<input type=\"submit\" name=\"Btn_DelDoc\"[^>]*disabled=\"disabled\"", site.Html);
@@ -329,7 +294,7 @@ namespace FileManage.Tests
 			Assert.Equal("0", Scalar("select count(*) from File_DocFiles where FileName=@p0", "大" + dirId));
 
 			// The admin, who audits the library: nothing chosen, a library with folders, a folder with documents, a number in use.
-			site = LogIn(admin);
+			site = LogInToLibrary(admin);
 			site.Get("QueryCommFile.aspx?pID=0");
 			Assert.Contains("alert('没有选择要修改的文档库!')", site.Post("Btn_ModDoc", "修改文档库"));
 			Assert.Contains("alert('没有选择要删除的文档库!')", site.Post("Btn_DelDoc", "删除文档库"));

@@ -1,12 +1,10 @@
 using System;
-using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;
-using GcPopedom.PdmClassStructuralClass;
-using GcPopedom.PopedomClass;
 using MiddleClass.FileManage;
 using StructuralClass.FileManage;
 using Xunit;
+using static FileManage.Tests.TestData;
 
 namespace FileManage.Tests
 {
@@ -17,49 +15,9 @@ namespace FileManage.Tests
 	/// </summary>
 	public class PersonalTests
 	{
-		static readonly Random random = new Random();
-
-		static string NewId(string prefix)
-		{
-			lock (random) return prefix + random.Next(0x10000000, int.MaxValue).ToString("X8");
-		}
-
 		static string Page(string path)
 		{
 			return SiteClient.Root + "FileManage/" + path;
-		}
-
-		/// <summary>A new role; with a file option row (100M space, 2M files, personal files allowed) unless told not to.</summary>
-		static string NewRole(bool withOptions = true)
-		{
-			string code = NewId("R9");
-			Assert.Equal(1, new PopedomService().AddRoleList(new RoleListInf { pRoleCode = code, pRoleName = "角色" + code, pRemarks = "", pFlag = "0" }));
-			if (withOptions)
-				Assert.Equal(1, new FileManageClass().AddFileConfigInfo(new FileConfigInf
-				{
-					pRoleCode = code, pRoleName = "角色" + code, pUpLoadComm = "false", pUpLoadUser = "true", pUserSpace = "100", pFileSize = "2"
-				}));
-			return code;
-		}
-
-		/// <summary>A new user of the role in the department (业务部 12 or 办公室 11), password "pw".</summary>
-		static string NewUser(string role, string dept = "12")
-		{
-			string id = NewId("P9");
-			PopedomService pdm = new PopedomService();
-			Assert.Equal(1, pdm.AddUsers(new UserListInf
-			{
-				pUserID = id, pSysID = pdm.GetUserSysID(), pUserName = "用户" + id, pDepartNo = dept, pDepartName = dept == "11" ? "办公室" : "业务部",
-				pPositionNo = "02", pPositionName = "职员", pEnable = "1", pPassWord = "pw", pRemarks = "", pRoleCode = role
-			}));
-			return id;
-		}
-
-		static SiteClient LogIn(string userId)
-		{
-			SiteClient site = SiteClient.LogIn(userId, "pw");
-			Assert.Contains("OpenNewAndColseParent(", site.Html);
-			return site;
 		}
 
 		/// <summary>New folder from the list's tool bar under a folder ("0" for the top); answers its DirID.</summary>
@@ -115,17 +73,6 @@ namespace FileManage.Tests
 			string[] texts = new string[cells.Count];
 			for (int i = 0; i < cells.Count; i++) texts[i] = Regex.Replace(cells[i].Groups[1].Value, "<[^>]*>", "").Trim();
 			return texts;
-		}
-
-		static string Scalar(string sql, params object[] values)
-		{
-			using (SqlConnection con = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectString"]))
-			using (SqlCommand cmd = new SqlCommand(sql, con))
-			{
-				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-				con.Open();
-				return Convert.ToString(cmd.ExecuteScalar());
-			}
 		}
 
 		[Fact]

@@ -140,12 +140,13 @@ namespace FileManage.Tests
 		}
 
 		/// <summary>
-		/// Opens the login page and logs in; the answer is the page that the login posts back.
+		/// Opens the login page (or a page that sends a visitor without a session there) and logs in; the
+		/// answer is the page that the login posts back.
 		/// </summary>
-		public static SiteClient LogIn(string userId, string password)
+		public static SiteClient LogIn(string userId, string password, string page = "FrameWork/ComForm/FrmLogin.aspx")
 		{
 			SiteClient site = new SiteClient();
-			site.Get("FrameWork/ComForm/FrmLogin.aspx");
+			site.Get(page);
 			site.Post("Tb_UserID", userId, "Tb_PassWord", password, "ImgBtn_OK.x", "5", "ImgBtn_OK.y", "5");
 			return site;
 		}

@@ -1,16 +1,14 @@
 using System;
-using System.Data.SqlClient;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using GcPopedom.PdmClassStructuralClass;
-using GcPopedom.PopedomClass;
 using MiddleClass.FileManage;
 using StructuralClass.FileManage;
 using Xunit;
+using static FileManage.Tests.TestData;
 
 namespace FileManage.Tests
 {
@@ -20,47 +18,6 @@ namespace FileManage.Tests
 	/// </summary>
 	public class StartTests
 	{
-		static readonly Random random = new Random();
-
-		static string NewId(string prefix)
-		{
-			lock (random) return prefix + random.Next(0x10000000, int.MaxValue).ToString("X8");
-		}
-
-		/// <summary>Creates a user through the program's own class, department 业务部 (12), position 职员.</summary>
-		static string NewUser(string role = "JS02", string enable = "1", string password = "pw")
-		{
-			string id = NewId("T6");
-			PopedomService pdm = new PopedomService();
-			Assert.Equal(1, pdm.AddUsers(new UserListInf
-			{
-				pUserID = id, pSysID = pdm.GetUserSysID(), pUserName = "用户" + id, pDepartNo = "12", pDepartName = "业务部",
-				pPositionNo = "02", pPositionName = "职员", pEnable = enable, pPassWord = password, pRemarks = "", pRoleCode = role
-			}));
-			return id;
-		}
-
-		static string Scalar(string sql, params object[] values)
-		{
-			using (SqlConnection con = new SqlConnection(System.Configuration.ConfigurationManager.AppSettings["ConnectString"]))
-			using (SqlCommand cmd = new SqlCommand(sql, con))
-			{
-				for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
-				con.Open();
-				return Convert.ToString(cmd.ExecuteScalar());
-			}
-		}
-
-		/// <summary>Opens index.aspx, is sent to the login page, and logs in there.</summary>
-		static SiteClient LogInFromIndex(string userId, string password = "pw")
-		{
-			SiteClient site = new SiteClient();
-			site.Get("FrameWork/ComForm/index.aspx");
-			site.Post("Tb_UserID", userId, "Tb_PassWord", password, "ImgBtn_OK.x", "5", "ImgBtn_OK.y", "5");
-			Assert.True(site.Html.Contains("<script>OpenNewAndColseParent(0);</script>"), "No login: " + site.Url + "\n" + site.Html);
-			return site;
-		}
-
 		[Fact]
 		public void IndexWithoutSessionLeadsToTheLoginPage()
 		{
