@@ -1,13 +1,13 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="FrameWork.CommForm.FrmLogin" ClientTarget="uplevel" %>
 <html>
 <head>
-<title>理引企业电子文档库系统 - 登录</title>
+<title>企业电子文档库系统 - 登录</title>
 <script type="text/javascript" src="../../Script/FileManage.js"></script>
 </head>
 <body>
 <form id="FrmLogin" runat="server">
 <table align="center" cellpadding="4" style="margin-top:120px;border:1px solid #8ca0c8">
-	<tr><th colspan="3" bgcolor="#e3e8f2">理引企业电子文档库系统</th></tr>
+	<tr><th colspan="3" bgcolor="#e3e8f2">企业电子文档库系统</th></tr>
 	<tr>
 		<td>用户帐号:</td>
 		<td><asp:TextBox ID="Tb_UserID" runat="server" Width="150" /></td>

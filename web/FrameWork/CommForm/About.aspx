@@ -4,8 +4,7 @@
 <body>
 <form id="FrmAbout" runat="server">
 <table align="center" cellpadding="4" style="margin-top:40px;border:1px solid #8ca0c8">
-	<tr><th bgcolor="#e3e8f2">理引企业电子文档库系统</th></tr>
-	<tr><td>软件版本:1.3 &nbsp; 版权所有:理引商务</td></tr>
+	<tr><th bgcolor="#e3e8f2">企业电子文档库系统</th></tr>
 	<tr><td>本机校验码: <asp:TextBox ID="Tb_VerifyCode" runat="server" ReadOnly="true" Width="300" /></td></tr>
 </table>
 <table id="Tab_Reg" runat="server" align="center" cellpadding="4" style="margin-top:10px;border:1px solid #8ca0c8">
