@@ -22,8 +22,8 @@ namespace FrameWork.Popedom
 		{
 			if(!this.IsPostBack)
 			{				
-				//取得屏幕数目
-				Gpn_Modul.RecordCount = Convert.ToInt32(PdmClass.GetQueryValue("select count(1) as Total from Pdm_PopedomList group by ModulName"));
+				//取得模块数目
+				Gpn_Modul.RecordCount = Convert.ToInt32(PdmClass.GetQueryValue("select count(distinct ModulName) as Total from Pdm_PopedomList"));
 				DataSetBind();
 			}
 		}

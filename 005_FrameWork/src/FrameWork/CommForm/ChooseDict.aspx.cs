@@ -41,6 +41,7 @@ namespace FrameWork.CommForm
                 {
                     Lab_Where.Text = "DictName='" + strQueryString.Replace("'", "''") + "'";
                 }
+                Gpn_Dict.RecordCount = Convert.ToInt32(PdmClass.GetQueryValue("select count(1) as Total from Base_Dictionary" + (Lab_Where.Text == "" ? "" : " where " + Lab_Where.Text)));
                 DataSetBind();
             }
 
