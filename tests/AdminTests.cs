@@ -87,12 +87,6 @@ namespace FileManage.Tests
 			return Regex.Match(site.Html, "confirmSelect\\('([^']*)'\\)").Groups[1].Value;
 		}
 
-		/// <summary>The record count a pager shows.</summary>
-		internal static string Total(string html)
-		{
-			return Regex.Match(html, "记录总数：<font color=\"blue\"><b>(\\d+)</b>").Groups[1].Value;
-		}
-
 		/// <summary>Adds a menu (a folder under "0", else an item) in MenusEdit with what ChooseMenu answers.</summary>
 		internal static void AddMenu(SiteClient site, string parent, string menuId, string text, string url)
 		{
@@ -155,7 +149,7 @@ namespace FileManage.Tests
 				Scalar("insert into Base_Dictionary (DictName, Code, Name) values (@p0, @p1, @p2)", name, code.ToString(), "条目" + code);
 			SiteClient picker = new SiteClient();
 			picker.Get(Page("CommForm/ChooseDict.aspx?pDictType=" + dict));
-			Assert.Equal("11", Total(picker.Html));
+			Assert.Contains("记录总数：<font color=\"blue\"><b>11</b>", picker.Html);
 			Assert.Contains("__doPostBack('Gpn_Dict','2')", picker.Html);
 			picker.Post("__EVENTTARGET", "Gpn_Dict", "__EVENTARGUMENT", "2");
 			picker.Post(Row(picker.Html, "Gcg_Dict", "20"), "rdbOne", "Btn_OK", "确定");
@@ -324,7 +318,8 @@ namespace FileManage.Tests
 			site.Get(Page("Popedom/PopedmMain.aspx"));
 			Assert.Contains("src=\"PdmModulTree.aspx\"", site.Html);
 			Assert.Equal("系统管理", Pick("Popedom/ChooseModul.aspx", "Gcg_Modul", "系统管理"));
-			Assert.Equal(Scalar("select count(*) from (select ModulName from Pdm_PopedomList group by ModulName) a"), Total(new SiteClient().Get(Page("Popedom/ChooseModul.aspx"))));
+			Assert.Contains("记录总数：<font color=\"blue\"><b>" + Scalar("select count(*) from (select ModulName from Pdm_PopedomList group by ModulName) a") + "</b>",
+				new SiteClient().Get(Page("Popedom/ChooseModul.aspx")));
 			site.Get(Page("Popedom/PopedomList.aspx?pID=0&pDisplayType=0"));
 			site.Post("Btn_AddPdm", "增加屏幕");
 			site.Post("Tb_ModulName", modul, "Tb_FormName", form, "Tb_FormCaption", "屏幕", "Btn_Save", "保存");
