@@ -65,9 +65,9 @@ namespace BasePageClass
 			if(System.Convert.ToBoolean(System.Configuration.ConfigurationSettings.AppSettings["IsShowError"]))
 			{
 				//读取错误信息
-				string strErr = Server.GetLastError().Message;
+				string strErr = Server.UrlEncode(Server.GetLastError().Message);
 				//读取出错页面信息
-				strErr +="&pPath=" + Request.Path;
+				strErr +="&pPath=" + Server.UrlEncode(Request.Path);
 				//清空错误日志
 				Server.ClearError();
 				//转向错误页面

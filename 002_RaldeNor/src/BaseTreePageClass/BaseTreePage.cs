@@ -23,6 +23,8 @@ namespace BaseTreePageClass
 		/// </summary>
 		private void InitializeComponent()
 		{    
+			//初始化页面程序事件
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 
 		public ComFunction.FunctionClass FunClass = new ComFunction.FunctionClass();		//公共方法类

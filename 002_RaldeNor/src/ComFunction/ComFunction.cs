@@ -40,11 +40,12 @@ namespace ComFunction
 			StringBuilder sb = new StringBuilder(pText.Length);
 			foreach (char ch in pText)
 			{
-				// Quotes, angle brackets, line breaks and the two Unicode line separators are hex-
-				// or backslash-escaped so the text cannot end the single-quoted JavaScript string
+				// Backslashes, quotes, angle brackets, line breaks and the two Unicode line separators
+				// are hex- or backslash-escaped so the text cannot end the single-quoted JavaScript string
 				// or the surrounding script element.
 				switch (ch)
 				{
+					case '\\': sb.Append("\\\\"); break;
 					case '\'': sb.Append("\\x27"); break;
 					case '\"': sb.Append("\\x22"); break;
 					case '<': sb.Append("\\x3c"); break;
@@ -134,16 +135,11 @@ namespace ComFunction
 		public string Cut(string sOrig, int iLen) 
 		{
 			// Width-limited cut: characters above 255 count as two units, others as one. With iLen
-			// 4 and input "abcdef", five characters are kept ("abcde") and "..." is appended,
-			// because the loop stops only once iLen drops below zero.
+			// 4 and input "abcdef", four characters are kept ("abcd") and "..." is appended.
 			StringBuilder Ret = new StringBuilder();
 			char[] chars = sOrig.ToCharArray();
 			for (int i = 0; i < chars.Length; i++) 
 			{
-				if (iLen < 0) 
-				{
-					break;
-				}
 				if (chars[i] > 255) 
 				{
 					iLen -= 2;
@@ -152,12 +148,15 @@ namespace ComFunction
 				{
 					iLen--;
 				}
+				if (iLen < 0) 
+				{
+					break;
+				}
 				Ret.Append(chars[i]);
 			}
 
-			// The ellipsis is appended whenever the budget reaches zero, even when the whole input
-			// fit exactly; "abcd" with iLen 4 becomes "abcd...".
-			if (iLen <= 0) 
+			// The ellipsis is appended only when something was cut; "abcd" with iLen 4 stays "abcd".
+			if (iLen < 0) 
 			{
 				return Ret.ToString() + "...";
 			}
@@ -354,6 +353,7 @@ namespace ComFunction
 				// the image. If none fits, the 4-point font is used anyway.
 				for (int i=0;i<5;i++) 
 				{
+					if (crFont!=null) crFont.Dispose();
 					crFont=new Font("Verdana",sizes[i],FontStyle.Regular);  
 					crSize=graph.MeasureString(pWord, crFont);
 					//防止字体太宽导致超出图片，从大到小依次测试
@@ -376,6 +376,7 @@ namespace ComFunction
 				SolidBrush semiTransBrush=new SolidBrush(Color.FromArgb(255,0,0,0));
 				graph.DrawString(pWord,crFont,semiTransBrush,new PointF(xOffset,yOffset),StrFormat);		//中心对齐
 				bitMap.Save(pNewPath, ImageFormat.Jpeg);
+				semiTransBrush.Dispose(); semiTransBrush2.Dispose(); StrFormat.Dispose(); crFont.Dispose();
 			}
 			catch (Exception exc)
 			{

@@ -99,25 +99,28 @@ namespace FileManage
 			//取得当前在线用户列表
 			DataTable dtOnLine = (DataTable)Application["UserOnLine"];
 
-			//根据当前用户判断用户在线信息
-			DataRowCollection DrCollOnLine = dtOnLine.Rows;
-			DataRow DrOnLine = DrCollOnLine.Find(strUserID);
-
-			if (DrOnLine != null)
+			lock (dtOnLine)
 			{
-				//判断原用户存在
-				GetDataRowFromHttpApp(app,ref DrOnLine);
-			}
-			else
-			{
-				//新增用户在线记录
-				DataRow DrNewOnLine = dtOnLine.NewRow();
-				GetDataRowFromHttpApp(app,ref DrNewOnLine);
-				dtOnLine.Rows.Add(DrNewOnLine);
-			}
+				//根据当前用户判断用户在线信息
+				DataRowCollection DrCollOnLine = dtOnLine.Rows;
+				DataRow DrOnLine = DrCollOnLine.Find(strUserID);
 
-			//更新数据表
-			dtOnLine.AcceptChanges();
+				if (DrOnLine != null)
+				{
+					//判断原用户存在
+					GetDataRowFromHttpApp(app,ref DrOnLine);
+				}
+				else
+				{
+					//新增用户在线记录
+					DataRow DrNewOnLine = dtOnLine.NewRow();
+					GetDataRowFromHttpApp(app,ref DrNewOnLine);
+					dtOnLine.Rows.Add(DrNewOnLine);
+				}
+
+				//更新数据表
+				dtOnLine.AcceptChanges();
+			}
 
 			//加锁，存放数据表到应用服务器Application
 			Application.Lock();
@@ -172,10 +175,10 @@ namespace FileManage
                 }
 
 				//读取错误信息
-				strError = "pError="+strError;
+				strError = "pError="+Server.UrlEncode(strError);
 				//读取出错页面信息
 				strPath = Request.Path;
-				strError +="&pPath=" + strPath;
+				strError +="&pPath=" + Server.UrlEncode(strPath);
 				//清空错误日志
 				Server.ClearError();
 				//转向错误页面
@@ -247,14 +250,17 @@ namespace FileManage
 
 			if (dtOnLine!=null)
 			{
-				//删除会话
-				foreach(DataRow Dr in dtOnLine.Select(strDelRows))
+				lock (dtOnLine)
 				{
-					Dr.Delete();
-				}
+					//删除会话
+					foreach(DataRow Dr in dtOnLine.Select(strDelRows))
+					{
+						Dr.Delete();
+					}
 		 
-				//更新数据表
-				dtOnLine.AcceptChanges();
+					//更新数据表
+					dtOnLine.AcceptChanges();
+				}
 
 			}
 

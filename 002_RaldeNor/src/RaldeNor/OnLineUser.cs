@@ -15,6 +15,7 @@ namespace RaldeNor
     {
 
 		private static DataTable _alluser;
+		private static readonly object SyncRoot = new object();
 		/// <summary>
 		/// 获取当前所有在线用户信息表
 		/// </summary>
@@ -26,112 +27,118 @@ namespace RaldeNor
 		public OnLineUser()
 		{
 
-			//在线用户信息表,如果为空就初始化
-			if(_alluser==null)
+			lock (SyncRoot)
 			{
-				//初始化在线用户信息表
+				//在线用户信息表,如果为空就初始化
+				if(_alluser==null)
+				{
+					//初始化在线用户信息表
 
-				_alluser = new DataTable("onlineuser");
+					_alluser = new DataTable("onlineuser");
 				
-				//构建列
-				DataColumn Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.String");
-				Col.ColumnName="name";
-				Col.AutoIncrement=false;
-				Col.Caption="name";
-				Col.ReadOnly=false;
-				Col.Unique=false;
+					//构建列
+					DataColumn Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.String");
+					Col.ColumnName="name";
+					Col.AutoIncrement=false;
+					Col.Caption="name";
+					Col.ReadOnly=false;
+					Col.Unique=false;
 
-				_alluser.Columns.Add(Col);
+					_alluser.Columns.Add(Col);
 
-				Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.String");
-				Col.ColumnName="sessionid";
-				Col.AutoIncrement=false;
-				Col.Caption="sessionid";
-				Col.ReadOnly=false;
-				Col.Unique=true;
-				_alluser.Columns.Add(Col);
+					Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.String");
+					Col.ColumnName="sessionid";
+					Col.AutoIncrement=false;
+					Col.Caption="sessionid";
+					Col.ReadOnly=false;
+					Col.Unique=true;
+					_alluser.Columns.Add(Col);
 
-				Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.String");
-				Col.ColumnName="ip";
-				Col.AutoIncrement=false;
-				Col.Caption="ip";
-				Col.ReadOnly=false;
-				Col.Unique=false;
-				_alluser.Columns.Add(Col);
+					Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.String");
+					Col.ColumnName="ip";
+					Col.AutoIncrement=false;
+					Col.Caption="ip";
+					Col.ReadOnly=false;
+					Col.Unique=false;
+					_alluser.Columns.Add(Col);
 
-				Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.String");
-				Col.ColumnName="iswhere";
-				Col.AutoIncrement=false;
-				Col.Caption="iswhere";
-				Col.ReadOnly=false;
-				Col.Unique=false;
-				_alluser.Columns.Add(Col);
+					Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.String");
+					Col.ColumnName="iswhere";
+					Col.AutoIncrement=false;
+					Col.Caption="iswhere";
+					Col.ReadOnly=false;
+					Col.Unique=false;
+					_alluser.Columns.Add(Col);
 
-				Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.DateTime");
-				Col.ColumnName="lasttime";
-				Col.AutoIncrement=false;
-				Col.Caption="lasttime";
-				Col.ReadOnly=false;
-				Col.Unique=false;
-				_alluser.Columns.Add(Col);
+					Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.DateTime");
+					Col.ColumnName="lasttime";
+					Col.AutoIncrement=false;
+					Col.Caption="lasttime";
+					Col.ReadOnly=false;
+					Col.Unique=false;
+					_alluser.Columns.Add(Col);
 
-				Col = new DataColumn();
-				Col.DataType=System.Type.GetType("System.DateTime");
-				Col.ColumnName="curtime";
-				Col.AutoIncrement=false;
-				Col.Caption="curtime";
-				Col.ReadOnly=false;
-				Col.Unique=false;
-				_alluser.Columns.Add(Col);
+					Col = new DataColumn();
+					Col.DataType=System.Type.GetType("System.DateTime");
+					Col.ColumnName="curtime";
+					Col.AutoIncrement=false;
+					Col.Caption="curtime";
+					Col.ReadOnly=false;
+					Col.Unique=false;
+					_alluser.Columns.Add(Col);
 
-   			}
+	   			}
+			}
 		} 
 
 		//加入一个在线的用户
 		public bool AddUserToOnLine(User user)
 		{
-			string filterExpression="sessionid='"+(user.sessionid==null?null:user.sessionid.Replace("'","''"))+"'";
-			DataRow[] ResultSet=_alluser.Select(filterExpression);
-
-			if(ResultSet.Length>0)
+			lock (_alluser)
 			{
-				//如果已经存在,设置用户在线信息
-				for(int i=0;i<ResultSet.Length;i++)
+				string filterExpression="sessionid='"+(user.sessionid==null?null:user.sessionid.Replace("'","''"))+"'";
+				DataRow[] ResultSet=_alluser.Select(filterExpression);
+
+				if(ResultSet.Length>0)
 				{
-					ResultSet[i]["curtime"]=DateTime.Now;
-					ResultSet[i]["iswhere"]=user.iswhere;
+					//如果已经存在,设置用户在线信息
+					for(int i=0;i<ResultSet.Length;i++)
+					{
+						ResultSet[i]["curtime"]=DateTime.Now;
+						ResultSet[i]["iswhere"]=user.iswhere;
  
+					}
 				}
-			}
-			else
-			{
-				//如果没有在列表中
-				//是新来的,加入新行
-				try
+				else
 				{
-					DataRow dr=_alluser.NewRow();
-					dr["name"]=user.name;
-					dr["ip"]=user.ip;
-					dr["iswhere"]=user.iswhere;
-					dr["lasttime"]=user.lasttime;
-					dr["curtime"]=DateTime.Now;
-					dr["sessionid"]=user.sessionid;
+					//如果没有在列表中
+					//是新来的,加入新行
+					try
+					{
+						DataRow dr=_alluser.NewRow();
+						dr["name"]=user.name;
+						dr["ip"]=user.ip;
+						dr["iswhere"]=user.iswhere;
+						dr["lasttime"]=user.lasttime;
+						dr["curtime"]=DateTime.Now;
+						dr["sessionid"]=user.sessionid;
 	 
-					_alluser.Rows.Add(dr);
+						_alluser.Rows.Add(dr);
+					}
+					catch(Exception e)
+					{
+						throw new Exception(e+"--------------------"+e.ToString());
+					} 
 				}
-				catch(Exception e)
-				{
-					throw new Exception(e+"--------------------"+e.ToString());
-				} 
-			}
 
-			//更新数据
-			_alluser.AcceptChanges();
+				//更新数据
+				_alluser.AcceptChanges();
+			}
 
 			return true;
 		}
@@ -139,16 +146,19 @@ namespace RaldeNor
 		//查看某个指定的用户是否在线
 		public bool IsUserOnLine(string name)
 		{
-			string filterExpression="name  ='"+(name==null?null:name.Replace("'","''"))+"'";
-			DataRow[] ResultSet=_alluser.Select(filterExpression);
+			lock (_alluser)
+			{
+				string filterExpression="name  ='"+(name==null?null:name.Replace("'","''"))+"'";
+				DataRow[] ResultSet=_alluser.Select(filterExpression);
 
-			if(ResultSet.Length>0)
-			{
-				return true;
-			}
-			else
-			{
-				return false;
+				if(ResultSet.Length>0)
+				{
+					return true;
+				}
+				else
+				{
+					return false;
+				}
 			}
 
 		}

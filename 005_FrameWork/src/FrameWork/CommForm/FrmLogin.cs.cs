@@ -50,14 +50,17 @@ namespace FrameWork.CommForm//登录页面.
                 return false;
             bool result;
             result = false;
-            DataRowCollection dr = pDataTable.Rows;//在线用户列表中的一行
-            for (int i = 0; i < dr.Count; i++)
+            lock (pDataTable)
             {
-                string userName = dr[i]["UserID"].ToString().ToLower();
-                if (userName == pUserID.ToLower())
+                DataRowCollection dr = pDataTable.Rows;//在线用户列表中的一行
+                for (int i = 0; i < dr.Count; i++)
                 {
-                    result = true;
-                    break;
+                    string userName = dr[i]["UserID"].ToString().ToLower();
+                    if (userName == pUserID.ToLower())
+                    {
+                        result = true;
+                        break;
+                    }
                 }
             }
             return result;
