@@ -46,7 +46,7 @@ public class FileManage_choosedocdir : ChoosePageClass.ChoosePage
 		if(FileMClass.DocMoveDirInfo(dDocMoveDirInf)==1)
 		{
 			string Str = Hd_SysID.Value +'@'+Hd_BDirID.Value  +'@'+Hd_EDirID.Value;
-			Lab_OK.Text = Lab_OK.Text="<script>confirmClose('"+Str+"');</script>";
+			Lab_OK.Text = Lab_OK.Text="<script>confirmClose('"+HttpUtility.JavaScriptStringEncode(Str)+"');</script>";
 		}
 		else
 			FunClass.ShowMessage(this.Page,"文档移动存放目录失败!");

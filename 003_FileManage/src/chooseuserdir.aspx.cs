@@ -72,7 +72,7 @@ public class FileManage_chooseuserdir : ChoosePage
 		if(iMove==1)
 		{
 			string RetStr                = Hd_SysID.Value+"@"+Hd_BDirID.Value+"@"+Hd_EDirID.Value;
-			Lab_OK.Text = Lab_OK.Text    = "<script>confirmClose('"+RetStr+ "');</script>";
+			Lab_OK.Text = Lab_OK.Text    = "<script>confirmClose('"+HttpUtility.JavaScriptStringEncode(RetStr)+ "');</script>";
 		}
 		else
 		{

@@ -33,8 +33,8 @@ namespace FileManage
         {
             if (!IsPostBack)
             {
-                this.Lab_IDValue.Text = Request.QueryString["pDirID"] == null ?"0":Request.QueryString["pDirID"].ToString();
-                this.Lab_Type.Text = Request.QueryString["pType"] == null ?"1":Request.QueryString["pType"].ToString();  
+                this.Lab_IDValue.Text = Request.QueryString["pDirID"] == null ?"0":HttpUtility.HtmlEncode(Request.QueryString["pDirID"].ToString());
+                this.Lab_Type.Text = Request.QueryString["pType"] == null ?"1":HttpUtility.HtmlEncode(Request.QueryString["pType"].ToString());  
                 if (this.Lab_Type.Text == "1")
                 {
                     Gpn_DocFiles.RecordCount = Convert.ToInt32(DBFunClass.GetQueryValue("select count(1) as Total from File_DocFiles where state='11' and  DocID like '" + SqlQuote(Lab_IDValue.Text) + "%' and " + BuildSQL()));

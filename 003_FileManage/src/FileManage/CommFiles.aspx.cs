@@ -109,6 +109,9 @@ namespace FileManage
                     Pnl_Doc.Visible = false;
                     Pnl_DocFiles.Visible = true;
                     Lab_Flag.Text = "企业文档库文件列表";
+                    //只列出文档树中当前用户可阅读的文档库或目录的文件
+                    if (FileMClass.GetEnterpseTreeView(this.Session["DepartNo"].ToString(), this.Session["UserID"].ToString()).IndexOf("pType=" + Lab_Type.Text + "&pID=" + Lab_IDValue.Text + ";") < 0)
+                        throw new ApplicationException("当前用户没有权限访问此页面或者访问超过时间,如果想访问此页面请联系管理员!");
                     if (Lab_Type.Text == "1")
                     {
                         Td_Flag.InnerHtml = "<img src='FileImage/home.gif'>" + DBFunClass.GetQueryValue("select Remark from File_DocDataBase where DocID ='" + SqlEscape(Lab_IDValue.Text) + "'");
@@ -337,6 +340,7 @@ namespace FileManage
             {
                 FunClass.ShowMessage(this.Page, "此文档库下有文档,不能删除此文档库!");
             }
+            Gpn_DocDB.RecordCount = Convert.ToInt32(DBFunClass.GetQueryValue("select count(1) as Total from File_DocDataBase where " + Convert.ToString(this.ViewState["SQLText"])));
             this.DocDBSetBind();
         }
         protected void Btn_ModDoc_Click(object sender, EventArgs e)

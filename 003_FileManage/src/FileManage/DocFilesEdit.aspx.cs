@@ -67,7 +67,7 @@ namespace FileManage
 
             if (FileMClass.ModDocFilesInfo(dDocFiles, this.Hd_SysID.Value) == 1)
             {
-                Lab_OK.Text = "<script>confirmSelect('" + Tb_FileName.Text + "');</script>";
+                Lab_OK.Text = "<script>confirmSelect('" + HttpUtility.JavaScriptStringEncode(Tb_FileName.Text) + "');</script>";
             }
             else
             {

@@ -120,7 +120,7 @@ namespace FileManage
 				dDocFiles.pFileID    = FileID; 
 				dDocFiles.pFileImage = "<img src=FileType/"+FileID.Substring(FileID.LastIndexOf(".")+1)+".gif"+">";
 				if(Tb_FileName.Text.Trim()=="")
-					dDocFiles.pFileName  = FileName.Replace("."+FileName.Substring(FileName.IndexOf(".")+1),"");
+					dDocFiles.pFileName  = FileName.Replace("."+FileName.Substring(FileName.LastIndexOf(".")+1),"");
 				else
 					dDocFiles.pFileName  = Tb_FileName.Text;
 				dDocFiles.pFileSize  = FileSize;

@@ -30,7 +30,7 @@ namespace FileManage
 			// 在此处放置用户代码以初始化页面
 			if (!IsPostBack)
 			{
-				if(Session["RoleCode"].ToString().Trim()=="" || Session["RoleCode"].ToString()==null || Session["RoleCode"].ToString().ToLower()!="js01")
+				if(Session["RoleCode"]==null || Session["RoleCode"].ToString().Trim()=="" || Session["RoleCode"].ToString().ToLower()!="js01")
 				{
 					throw (new ApplicationException("企业文档配置,只有管理员角色的人员才能操作!"));
 				}
@@ -115,6 +115,7 @@ namespace FileManage
 				Tb_UserSpace.Text="";
 				Cb_UpLoadComm.Checked = false;
 				Cb_UpLoadUser.Checked = false;
+				Gpn_Config.RecordCount = Convert.ToInt32(DBFunClass.GetQueryValue("select count(1) as Total from File_Config"));
 				DataSetBind();
 			}
 			else
@@ -197,6 +198,7 @@ namespace FileManage
 			{
 				FunClass.ShowMessage(this.Page,"删除文件上传配置失败!");
 			}
+			Gpn_Config.RecordCount = Convert.ToInt32(DBFunClass.GetQueryValue("select count(1) as Total from File_Config"));
 			DataSetBind();
 		}
 

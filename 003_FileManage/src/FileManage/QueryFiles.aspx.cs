@@ -59,7 +59,7 @@ namespace FileManage
                 {
                     sqlWhere += " or ','+Isnull(DeptID,' ')+',' like '%," + departmentNo.Substring(0, departmentNo.Length - i * 2) + ",%' ";
                 }
-                this.Hd_Where.Value = "select FileID from File_UserShareFiles where  " + sqlWhere + "or Isnull(RoleCode,' ') like '%" + this.Session["RoleCode"].ToString() + "%' or ','+Isnull(UserID,' ')+',' like '%," + this.Session["UserID"].ToString() + ",%'";
+                this.Hd_Where.Value = "select FileID from File_UserShareFiles where  " + sqlWhere + "or ','+Isnull(RoleCode,' ')+',' like '%," + this.Session["RoleCode"].ToString() + ",%' or ','+Isnull(UserID,' ')+',' like '%," + this.Session["UserID"].ToString() + ",%'";
                 this.ViewState["ShareWhere"] = this.Hd_Where.Value;
             }
         }

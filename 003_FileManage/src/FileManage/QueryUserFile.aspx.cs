@@ -42,9 +42,10 @@ namespace FileManage
 			{
 				string SpaceMax;
 				SpaceMax=DBFunClass.GetQueryValue("select UserSpace*1048576 from File_Config where RoleCode='"+Session["RoleCode"].ToString()+"'");
+				if(SpaceMax=="") SpaceMax="0";		//角色没有文档配置时空间为0
 
 				string Space = DBFunClass.GetQueryValue("select isnull(sum(isnull(FileSize,0)),0) FileSize from File_UserFiles where CreateID='"+Session["UserID"].ToString()+"'");
-				string Pg = (Convert.ToInt64(Space)*100/Convert.ToInt64(SpaceMax)).ToString();
+				string Pg = (SpaceMax=="0"?0:Convert.ToInt64(Space)*100/Convert.ToInt64(SpaceMax)).ToString();
 				
 				double fM = (Convert.ToDouble(SpaceMax)-Convert.ToInt64(Space))/(1024*1024);
 

@@ -34,7 +34,8 @@ namespace FileManage
                     sSQLWhere = sSQLWhere + " or ','+Isnull(DeptID,' ')+',' like '%," + sDepartNoStr.Substring(0, (sDepartNoStr.Length - (i * 2))) + ",%' ";
                 }
                
-                 this.Hd_Where.Value = "select FileID from File_UserShareFiles where  " + sSQLWhere + "or Isnull(RoleCode,' ') like '%" + this.Session["RoleCode"].ToString() + "%' or ','+Isnull(UserID,' ')+',' like '%," + this.Session["UserID"].ToString() + ",%'";
+                 this.Hd_Where.Value = "select FileID from File_UserShareFiles where  " + sSQLWhere + "or ','+Isnull(RoleCode,' ')+',' like '%," + this.Session["RoleCode"].ToString() + ",%' or ','+Isnull(UserID,' ')+',' like '%," + this.Session["UserID"].ToString() + ",%'";
+                this.ViewState["ShareWhere"] = this.Hd_Where.Value;
 
                 Gpn_UserFiles.RecordCount = Convert.ToInt32(DBFunClass.GetQueryValue("select count(1) as Total from File_UserFiles where SysID in(" + this.Hd_Where.Value + ")"));               
                 
@@ -61,7 +62,7 @@ namespace FileManage
         }
         private void UserFileSetBind()
         {    
-           DBFunClass.GetPagination(Gcg_UserFiles, "File_UserFiles", Gpn_UserFiles.PageSize, Gpn_UserFiles.CurrentPageIndex, "SysID", "Desc", "*", " SysID in(" + Hd_Where.Value + ")", " order by SysID Desc");            
+           DBFunClass.GetPagination(Gcg_UserFiles, "File_UserFiles", Gpn_UserFiles.PageSize, Gpn_UserFiles.CurrentPageIndex, "SysID", "Desc", "*", " SysID in(" + Convert.ToString(this.ViewState["ShareWhere"]) + ")", " order by SysID Desc");            
                        
             Gpn_UserFiles.CustomInfoText = "记录总数：<font color=\"blue\"><b>" + Gpn_UserFiles.RecordCount.ToString() + "</b></font>";
             Gpn_UserFiles.CustomInfoText += " 总页数：<font color=\"blue\"><b>" + Gpn_UserFiles.PageCount.ToString() + "</b></font>";

@@ -52,7 +52,7 @@ namespace FileManage
             {
                 string sLogHtml="";
                 string sSendEMail="";
-                this.Lab_SysID.Text = Request.QueryString["pSysID"] == null ? "" : Request.QueryString["pSysID"].ToString();               
+                this.Lab_SysID.Text = Request.QueryString["pSysID"] == null ? "" : HttpUtility.HtmlEncode(Request.QueryString["pSysID"].ToString());               
                 StructuralClass.FileManage.DocFilesInf dDocFiles;
                 dDocFiles = FileMClass.GetDocFilesInfo(this.Lab_SysID.Text);
                 this.Lab_Title.Text = dDocFiles.pFileName; 
@@ -162,7 +162,7 @@ namespace FileManage
 
         private void ImgBtn_MoveTree_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
-            Lab_OK.Text = "<script language=javascript>MoveTree('" + this.Tb_DirID.Text + "','" + this.Lab_SysID.Text + "','" + this.Lab_DocID.Text + "');</script>";
+            Lab_OK.Text = "<script language=javascript>MoveTree('" + HttpUtility.JavaScriptStringEncode(this.Tb_DirID.Text) + "','" + HttpUtility.JavaScriptStringEncode(this.Lab_SysID.Text) + "','" + HttpUtility.JavaScriptStringEncode(this.Lab_DocID.Text) + "');</script>";
 
         }
 

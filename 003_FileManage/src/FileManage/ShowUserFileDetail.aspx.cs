@@ -57,7 +57,7 @@ namespace FileManage
 			if (!IsPostBack)
 			{
                 string Td_Report = "";
-				Lab_SysID.Text  =(Request.QueryString["pSysID"]==null)?"":Request.QueryString["pSysID"].ToString();
+				Lab_SysID.Text  =(Request.QueryString["pSysID"]==null)?"":HtmlText(Request.QueryString["pSysID"].ToString());
 				UserFilesInf    dUserFiles= FileMClass.GetUserFilesInfo(Lab_SysID.Text) ;
 
 				Lab_Title.Text       = HtmlText(dUserFiles.pFileName);
@@ -169,7 +169,7 @@ namespace FileManage
 
 		private void ImgBtn_MoveDir_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			Lab_OK.Text = "<script language=javascript>MoveTree('"+Tb_DirID.Text+"','"+Lab_SysID.Text+"');</script>";
+			Lab_OK.Text = "<script language=javascript>MoveTree('"+HttpUtility.JavaScriptStringEncode(Tb_DirID.Text)+"','"+HttpUtility.JavaScriptStringEncode(Lab_SysID.Text)+"');</script>";
 		}
 
 		protected void Lb_Download_Click(object sender, System.EventArgs e)

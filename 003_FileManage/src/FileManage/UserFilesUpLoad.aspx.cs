@@ -51,8 +51,8 @@ namespace FileManage
                 }else{
                     Lab_MaxSize.Text="上传文件在"+iKLastSpace.ToString("#.##")+"M内";
                     iKLastSpace = iKLastSpace*1024;
-                    MaxSize     = iKLastSpace.ToString("#");
-                    Gud_UpLoadFiles.Maxsize   = (int)Convert.ToInt16(MaxSize);
+                    MaxSize     = iKLastSpace.ToString("0");
+                    Gud_UpLoadFiles.Maxsize   = Convert.ToInt32(MaxSize);
                 }
             }else{
                 Lab_Flag.Text="员工文档上传(未注册用户文件最大只能传100K)";
@@ -124,7 +124,7 @@ namespace FileManage
 				dUserFiles.pFileID     = FileID; 
 				dUserFiles.pFileImage  = "<img src=FileType/"+FileID.Substring(FileID.LastIndexOf(".")+1)+".gif"+">";
 				if(Tb_FileName.Text.Trim()=="")
-					dUserFiles.pFileName   = FileName.Replace("."+FileName.Substring(FileName.IndexOf(".")+1),"");
+					dUserFiles.pFileName   = FileName.Replace("."+FileName.Substring(FileName.LastIndexOf(".")+1),"");
 				else
 					dUserFiles.pFileName   = Tb_FileName.Text;
 				dUserFiles.pFileSize   = FileSize;

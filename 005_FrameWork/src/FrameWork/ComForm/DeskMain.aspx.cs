@@ -57,7 +57,7 @@ namespace FrameWork.ComForm
                 {
                     AuthorFiles=AuthorFiles+" or ','+Isnull(DeptID,' ')+',' like '%,"+DeptStr.Substring(0,DeptStr.Length-i*2)+",%' ";
                 }
-                AuthorFiles="select FileID from File_UserShareFiles where  "+AuthorFiles+"or Isnull(RoleCode,' ') like '%"+Session["RoleCode"].ToString().Replace("'","''")+"%' or ','+Isnull(UserID,' ')+',' like '%,"+ UserIDStr+",%'";
+                AuthorFiles="select FileID from File_UserShareFiles where  "+AuthorFiles+"or ','+Isnull(RoleCode,' ')+',' like '%,"+Session["RoleCode"].ToString().Replace("'","''")+",%' or ','+Isnull(UserID,' ')+',' like '%,"+ UserIDStr+",%'";
                 SqlStr=SqlStr+"select top 6 SysID,FileName,FileSize,FileImage from File_UserFiles where SysID in("+ AuthorFiles+") "+" order by SysID desc;";
                  SqlStr=SqlStr+"select top 6 ol.OperNum,ol.Type,uf.SysID,uf.FileName,uf.FileSize,uf.FileImage from (select isnull(count(1),0) as OperNum,FileID,Type from File_UserOperLog group by FileID,Type)ol,File_UserFiles uf where ol.FileID=uf.SysID and uf.CreateID='" + UserIDStr.ToLower() + "' order by operNum desc ;";
                 SqlStr=SqlStr+"select top 8 a.OperNum,b.SysID,b.FileName,b.FileSize,b.FileImage from  (select isnull(count(1),0) as OperNum,FileID from File_DocOperLog where Type='11' group by FileID) a, (select * from vFile_DocFiles where ("+StrRightSql+") b where b.SysID=a.FileID  order by a.operNum desc ;";
