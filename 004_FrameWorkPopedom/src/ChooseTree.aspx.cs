@@ -120,7 +120,7 @@ namespace FrameWork.Popedom
 			{
 				pRadioResult = ",,";
 			}
-			Lab_OK.Text = "<script>confirmSelect('" + pRadioResult + "');</script>";
+			Lab_OK.Text = "<script>confirmSelect('" + HttpUtility.JavaScriptStringEncode(pRadioResult) + "');</script>";
 		}
 
 		protected new System.Web.Profile.DefaultProfile Profile

@@ -14,8 +14,8 @@ namespace FrameWork.Popedom
 	{
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			if(this.Session["RoleCode"].ToString().Trim()=="" ||
-				this.Session["RoleCode"].ToString()==null ||
+			if(this.Session["RoleCode"]==null ||
+				this.Session["RoleCode"].ToString().Trim()=="" ||
 				this.Session["RoleCode"].ToString().ToLower()!="js01")
 			{
 				throw new ApplicationException("组织机构,只有管理员角色的人员才能操作!");

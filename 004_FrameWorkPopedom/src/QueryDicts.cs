@@ -39,7 +39,7 @@ namespace FrameWork.Popedom
 				}
 				else
 				{
-					this.Lab_IDValue.Text=IDValue;
+					this.Lab_IDValue.Text=HttpUtility.HtmlEncode(IDValue);
 				}
 				this.Btn_Del.Attributes.Add("onclick","return confirm('你确定要删除所选择的字典数据吗?');");
 				this.Gpn_Dict.RecordCount=Convert.ToInt32(PdmClass.GetQueryValue("select count(1) as Total from Base_Dictionary where "+this.BuildSQL())); 

@@ -54,7 +54,7 @@ namespace FrameWork.Popedom
 			PdmClass.PageLoadPopedom(this.Page.Controls,"../Popedom/QueryRolePopedom.aspx",this.Session["UserID"].ToString());
 			if(!this.IsPostBack)
 			{
-				this.Lab_IDValue.Text=(Request.QueryString["pID"]==null)?"0":Request.QueryString["pID"].ToString();
+				this.Lab_IDValue.Text=(Request.QueryString["pID"]==null)?"0":HttpUtility.HtmlEncode(Request.QueryString["pID"].ToString());
 				string DisplayType=(Request.QueryString["pDisplayType"]==null)?"0":Request.QueryString["pDisplayType"].ToString();
 				if(DisplayType=="0")
 				{
@@ -358,8 +358,7 @@ namespace FrameWork.Popedom
 			{
 				FunClass.ShowMessage(this.Page,"删除角色权限信息失败!");
 			}
-			this.PopedomDataSetBind();
-			this.Lab_Script.Text="<script>showtab(1,2,2);</script>";
+			this.BtnP_Quy_Click(sender,e);		//重新统计记录数并绑定
 		}
 
 		protected void Btn_ModPdm_Click(object sender, EventArgs e)
@@ -412,8 +411,7 @@ namespace FrameWork.Popedom
 			{
 				FunClass.ShowMessage(this.Page,"删除角色控制的菜单树信息失败!");
 			}
-			this.MenuTreeDataSetBind();
-			this.Lab_Script.Text="<script>showtab(1,3,3);</script>";
+			this.BtnM_Quy_Click(sender,e);		//重新统计记录数并绑定
 		}
 
 		protected void Btn_ModMenu_Click(object sender, EventArgs e)

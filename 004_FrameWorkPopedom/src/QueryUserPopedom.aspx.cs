@@ -20,7 +20,7 @@ namespace FrameWork.Popedom
 
             if (!IsPostBack)
             {
-                Lab_IDValue.Text = Request.QueryString["pID"] == null ? "0" : Request.QueryString["pID"].ToString();
+                Lab_IDValue.Text = Request.QueryString["pID"] == null ? "0" : HttpUtility.HtmlEncode(Request.QueryString["pID"].ToString());
                 string lDisplayType = Request.QueryString["pDisplayType"] == null ? "0" : Request.QueryString["pDisplayType"].ToString();
 
                 if (lDisplayType == "0")
@@ -58,7 +58,6 @@ namespace FrameWork.Popedom
                     Tb_RoleCode.Text = dUserlist.pRoleCode;
                     Tb_RoleName.Text=dUserlist.pRoleName;
                     Tb_Password.Text=dUserlist.pPassWord;
-                    Tb_Password.Attributes.Add("Value", dUserlist.pPassWord);
                     Tb_Remarks.Text=dUserlist.pRemarks;
 
                     if (dUserlist.pEnable == "True")

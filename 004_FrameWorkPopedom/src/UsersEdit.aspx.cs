@@ -56,7 +56,7 @@ namespace FrameWork.Popedom
 					Tb_RoleCode.Text=dUserList.pRoleCode;
 					Tb_RoleName.Text=dUserList.pRoleName;
 					Tb_Password.Text=dUserList.pPassWord;
-					Tb_Password.Attributes.Add("Value",dUserList.pPassWord);
+					Requiredfieldvalidator2.Enabled=false;		//密码不送到页面,留空保存时保留原密码
 					Tb_Remarks.Text=dUserList.pRemarks;
 					if (dUserList.pEnable=="True")
 					{
@@ -82,7 +82,8 @@ namespace FrameWork.Popedom
 		#region Web 窗体设计器生成的代码
 		override protected void OnInit(EventArgs e)
 		{
-
+			InitializeComponent();
+			base.OnInit(e);
 		}
 
 		private void InitializeComponent()
@@ -100,7 +101,7 @@ namespace FrameWork.Popedom
 			dUserList.pPositionName=Tb_PositionName.Text;
 			dUserList.pRoleCode=Tb_RoleCode.Text;
 			dUserList.pRoleName=Tb_RoleName.Text;
-			dUserList.pPassWord=Tb_Password.Text;
+			dUserList.pPassWord=(Lab_DisplayType.Text=="2" && Tb_Password.Text=="")?PdmClass.GetUserListInf(Tb_UserID.Text).pPassWord:Tb_Password.Text;
 			dUserList.pRemarks=Tb_Remarks.Text;
 			if (Cb_Visible.Checked)
 			{
