@@ -107,7 +107,7 @@ namespace FrameWork.CommForm
             }
             else
             {
-                Lab_OK.Text="<script>confirmSelect('"+StrValue+","+StrName+"');</script>";
+                Lab_OK.Text="<script>confirmSelect('"+HttpUtility.JavaScriptStringEncode(StrValue+","+StrName)+"');</script>";
             }
 
 

@@ -34,6 +34,8 @@ namespace FrameWork.CommForm
 
         protected void Btn_OK_Click(object sender, System.EventArgs e)
         {
+            if (!this.Page.IsValid)
+                return;
             switch (this.PdmClass.IsUserPassSystem(this.Tb_UserID.Text, this.Tb_BPW.Text))
             {
                 case 0:
