@@ -157,9 +157,9 @@ namespace DataBaseAccess.DBFunction
 				  }	  
 			  }
 			}
-			catch(Exception err)
+			catch(Exception)
 			{
-				sReturnValue="0";
+				throw;
 			}
 			finally
 			{
@@ -337,9 +337,15 @@ namespace DataBaseAccess.DBFunction
 			string iQueryValue="";
 			oleSqlConnectClass.SqlCon.Open();
 			SqlCommand oleSqlAccesser=new SqlCommand (pSQLText, oleSqlConnectClass.SqlCon);
+			try
+			{
 				iQueryValue=Convert.ToString(oleSqlAccesser.ExecuteScalar());
+			}
+			finally
+			{
 				oleSqlAccesser.Dispose();
 				oleSqlConnectClass.SqlCon.Close();
+			}
 			return iQueryValue;;
 		}
 		public DateTime GetSysDate()

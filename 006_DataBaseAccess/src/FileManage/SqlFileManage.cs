@@ -394,7 +394,7 @@ namespace DataBaseAccess.FileManage
 				for( int i=0;i<dtView.Rows.Count;i++) 
 				{
 					DataRow dr=dtView.Rows[i]; 
-					strSbXml=strSbXml+"<item id=\""+dr["DirID"].ToString()+"\" text=\""+dr["DirName"].ToString()+"\"  im0=\"folderClosed.gif\"  im1=\"folderOpen.gif\" im2=\"folderClosed.gif\" >\n";
+					strSbXml=strSbXml+"<item id=\""+System.Security.SecurityElement.Escape(dr["DirID"].ToString())+"\" text=\""+System.Security.SecurityElement.Escape(dr["DirName"].ToString())+"\"  im0=\"folderClosed.gif\"  im1=\"folderOpen.gif\" im2=\"folderClosed.gif\" >\n";
 					if(Convert.ToInt32(GetScalarValue("select isnull(count(1),0) as CountNum from File_DocDir where ParentID=@ParentID and DocID =@DocID","@ParentID",dr["DirID"].ToString(),"@DocID",sDocID))>0)
 					{
 						strSbXml=strSbXml+GetDocDirList(dr["DirID"].ToString(),sDocID);
@@ -670,10 +670,6 @@ namespace DataBaseAccess.FileManage
 			//执行				
 			try
 			{
-				if(System.IO.File.Exists(SFilePath))
-				{
-					System.IO.File.Delete(SFilePath);
-				}
 				cmd.CommandText=strLogCom;
 				cmd.ExecuteNonQuery();					
 				cmd.CommandText=strCom1;
@@ -681,6 +677,11 @@ namespace DataBaseAccess.FileManage
 				cmd.CommandText=strCom;
 				cmd.ExecuteNonQuery();
 				trans.Commit();
+				//事务提交后再删除物理文件
+				if(System.IO.File.Exists(SFilePath))
+				{
+					System.IO.File.Delete(SFilePath);
+				}
 				cmd.ExecuteNonQuery();
 				ExeReturnVale=1;
 			}
@@ -1080,7 +1081,7 @@ namespace DataBaseAccess.FileManage
 				for( int i=0;i<dtView.Rows.Count;i++) 
 				{
 					DataRow dr=dtView.Rows[i]; 
-					strSbXml=strSbXml+"<item id=\""+dr["DirID"].ToString()+"\" text=\""+dr["DirName"].ToString()+"\"  im0=\"folderClosed.gif\"  im1=\"folderOpen.gif\" im2=\"folderClosed.gif\" >\n";
+					strSbXml=strSbXml+"<item id=\""+System.Security.SecurityElement.Escape(dr["DirID"].ToString())+"\" text=\""+System.Security.SecurityElement.Escape(dr["DirName"].ToString())+"\"  im0=\"folderClosed.gif\"  im1=\"folderOpen.gif\" im2=\"folderClosed.gif\" >\n";
 					if(Convert.ToInt32(GetScalarValue("select isnull(count(1),0) as CountNum from File_UserDir where ParentID=@ParentID and UserID =@UserID","@ParentID",dr["DirID"].ToString(),"@UserID",sUserID))>0)
 					{
 						strSbXml=strSbXml+GetUserDirList(dr["DirID"].ToString(),sUserID);
@@ -1231,10 +1232,6 @@ namespace DataBaseAccess.FileManage
 			//执行				
 			try
 			{
-				if(System.IO.File.Exists(SFilePath))
-				{
-					System.IO.File.Delete(SFilePath);
-				}
 				cmd.CommandText=strLogCom;
 				cmd.ExecuteNonQuery();
 				cmd.CommandText=strCom1;
@@ -1244,6 +1241,11 @@ namespace DataBaseAccess.FileManage
 				cmd.CommandText=strCom;
 				cmd.ExecuteNonQuery();
 				trans.Commit();
+				//事务提交后再删除物理文件
+				if(System.IO.File.Exists(SFilePath))
+				{
+					System.IO.File.Delete(SFilePath);
+				}
 				cmd.ExecuteNonQuery();
 				ExeReturnVale=1;
 			}
