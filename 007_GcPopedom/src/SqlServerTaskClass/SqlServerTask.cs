@@ -236,7 +236,7 @@ namespace SqlServerTaskClass
 			}
 			catch
 			{
-				ss = "0";
+				throw;
 			}
 			finally
 			{
@@ -479,9 +479,15 @@ namespace SqlServerTaskClass
 			SqlCon.Open();
 			SqlCommand wCom = new SqlCommand(pSQLText,SqlCon);
 			
-			wReturnValue = Convert.ToString(wCom.ExecuteScalar());
-			wCom.Dispose();
-			SqlCon.Close();
+			try
+			{
+				wReturnValue = Convert.ToString(wCom.ExecuteScalar());
+			}
+			finally
+			{
+				wCom.Dispose();
+				SqlCon.Close();
+			}
 			//返回结果
 			return wReturnValue;
 		}
@@ -502,9 +508,15 @@ namespace SqlServerTaskClass
 				wCom.Parameters.Add(para);
 			}
 			
-			wReturnValue = Convert.ToString(wCom.ExecuteScalar());
-			wCom.Dispose();
-			SqlCon.Close();
+			try
+			{
+				wReturnValue = Convert.ToString(wCom.ExecuteScalar());
+			}
+			finally
+			{
+				wCom.Dispose();
+				SqlCon.Close();
+			}
 			//返回结果
 			return wReturnValue;
 		}
@@ -642,28 +654,34 @@ namespace SqlServerTaskClass
 				SqlCommand dCmd = new SqlCommand(CmdText,SqlCon);
 				dCmd.Parameters.Add(NewPara("@UserID",UserID));
 				dCmd.Parameters.Add(NewPara("@FormName",PageName));
-				SqlDataReader dReader = dCmd.ExecuteReader();
-
-				//每读一条权限记录,逐位取较小的值
-				while ( dReader.Read() )
+				try
 				{
-					RoleFormPopedom = dReader["property"].ToString();
-					FormPopedom = "";
-					for(int i=0;i < 41;i++)
+					SqlDataReader dReader = dCmd.ExecuteReader();
+
+					//每读一条权限记录,逐位取较小的值
+					while ( dReader.Read() )
 					{
-						if(RoleFormPopedom[i]   >   AdminFormPopedom[i])
+						RoleFormPopedom = dReader["property"].ToString();
+						FormPopedom = "";
+						for(int i=0;i < 41;i++)
 						{
-							FormPopedom =FormPopedom + AdminFormPopedom[i];
+							if(RoleFormPopedom[i]   >   AdminFormPopedom[i])
+							{
+								FormPopedom =FormPopedom + AdminFormPopedom[i];
+							}
+							else
+							{
+								FormPopedom =FormPopedom + RoleFormPopedom[i];	
+							}
 						}
-						else
-						{
-							FormPopedom =FormPopedom + RoleFormPopedom[i];	
-						}
+						AdminFormPopedom = FormPopedom;
 					}
-					AdminFormPopedom = FormPopedom;
+					dReader.Close();
 				}
-				dReader.Close();
-				SqlCon.Close();
+				finally
+				{
+					SqlCon.Close();
+				}
 				FormPopedom = AdminFormPopedom;
 			}
 			else
@@ -1753,7 +1771,7 @@ namespace SqlServerTaskClass
 				dString = dCmd.ExecuteReader();
 				if(dString.Read())
 				{
-					pCountNum = pCountNum + dString["countnum"].ToString();
+					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dString["countnum"])).ToString();
 					dString.Close();
 				}
 			}
@@ -1773,7 +1791,7 @@ namespace SqlServerTaskClass
 				dString = dCmd.ExecuteReader();		
 				if(dString.Read())
 				{
-					pCountNum = pCountNum + dString["countnum"].ToString();
+					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dString["countnum"])).ToString();
 					dString.Close();
 				}
 			}
@@ -2862,7 +2880,7 @@ namespace SqlServerTaskClass
 				for(i=0;i<dListTable.Rows.Count;i++)
 				{
 					dListRow=dListTable.Rows[i];
-					returnStr+="<item id=\"" +dListRow["DeptID"].ToString() +"\""+" text=\"" + dListRow["DeptName"].ToString() +"\"  im0=\"book_titel.gif\"  im1=\"book_titel.gif\" im2=\"book_titel.gif\" >\n";
+					returnStr+="<item id=\"" +System.Security.SecurityElement.Escape(dListRow["DeptID"].ToString()) +"\""+" text=\"" + System.Security.SecurityElement.Escape(dListRow["DeptName"].ToString()) +"\"  im0=\"book_titel.gif\"  im1=\"book_titel.gif\" im2=\"book_titel.gif\" >\n";
 					string sChildNum=GetQueryValue("select isnull(count(1),0) as CountNum from Base_Department where ParentID=@ParentID",NewPara("@ParentID",dListRow["DeptID"].ToString()));
 					if(Convert.ToInt32(sChildNum)>0)
 					{
@@ -2878,7 +2896,7 @@ namespace SqlServerTaskClass
 							for(int j=0;j<UsrTable.Rows.Count;j++)
 							{
 								DataRow dUsrRow=UsrTable.Rows[j];
-								returnStr+="<item id=\"" +dUsrRow["UserID"].ToString() +"\""+" text=\"" + dUsrRow["UserName"].ToString() +"\"  im0=\"User.gif\"  im1=\"User.gif\" im2=\"User.gif\" >\n";
+								returnStr+="<item id=\"" +System.Security.SecurityElement.Escape(dUsrRow["UserID"].ToString()) +"\""+" text=\"" + System.Security.SecurityElement.Escape(dUsrRow["UserName"].ToString()) +"\"  im0=\"User.gif\"  im1=\"User.gif\" im2=\"User.gif\" >\n";
 								returnStr+="</item>\n"; 	
 							}
 						}
@@ -3387,7 +3405,7 @@ namespace SqlServerTaskClass
 				for(i=0;i<dListTable.Rows.Count;i++)
 				{
 					dListRow=dListTable.Rows[i];
-					returnStr+="<item id=\"" +dListRow["DeptID"].ToString() +"\""+" text=\"" + dListRow["DeptName"].ToString() +"\"  im0=\"book_titel.gif\"  im1=\"book_titel.gif\" im2=\"book_titel.gif\" >\n";
+					returnStr+="<item id=\"" +System.Security.SecurityElement.Escape(dListRow["DeptID"].ToString()) +"\""+" text=\"" + System.Security.SecurityElement.Escape(dListRow["DeptName"].ToString()) +"\"  im0=\"book_titel.gif\"  im1=\"book_titel.gif\" im2=\"book_titel.gif\" >\n";
 					string sChildNum=GetQueryValue("select isnull(count(1),0) as CountNum from Base_Department where ParentID=@ParentID",NewPara("@ParentID",dListRow["DeptID"].ToString()));
 					if(Convert.ToInt32(sChildNum)>0)
 					{
