@@ -276,12 +276,13 @@ namespace NormeZa.Web.ChooseDbGrid
 				{
 					// Zero or less turns truncation off. With a limit of 10, a 25-character cell
 					// keeps 10 characters plus "..." and the full text becomes its tooltip. The
-					// length is measured on cell text, which may already be HTML-encoded.
+					// length is measured on cell text, which may already be HTML-encoded; the
+					// tooltip takes it decoded, as the attribute is encoded again when rendered.
 					if (ItemShowLength > 0 && e.Item.Cells[TempIndex].Text.Length > ItemShowLength)
 					{
 						string st = e.Item.Cells[TempIndex].Text;
 						e.Item.Cells[TempIndex].Text = st.Remove(ItemShowLength, st.Length - ItemShowLength) + "...";						
-						e.Item.Cells[TempIndex].Attributes.Add("title", st);
+						e.Item.Cells[TempIndex].Attributes.Add("title", System.Web.HttpUtility.HtmlDecode(st));
 					}
 				}
 
