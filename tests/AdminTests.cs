@@ -105,8 +105,10 @@ namespace FileManage.Tests
 		public void DepartmentsAreAddedQueriedEditedAndDeleted()
 		{
 			string parent = NewNumber(6);
-			Assert.Equal(1, new PopedomService().AddDeptInfo(new DeptInf { pDeptID = parent, pDeptName = "上级" + parent, pParentID = "01", pRemarks = "" }));
+			Assert.Equal(1, new PopedomService().AddDeptInfo(new DeptInf { pDeptID = parent, pDeptName = "上级&" + parent, pParentID = "01", pRemarks = "" }));
 			SiteClient site = Admin();
+			Assert.Contains("<item id=\"" + parent + "\" text=\"上级&amp;" + parent + "\"", site.Get(Page("CommForm/DeptTreeManage.aspx")));
+			Assert.Contains("<item id=\"" + parent + "\" text=\"上级&amp;" + parent + "\"", site.Get(Page("CommForm/UserTreeManage.aspx")));
 			site.Get(Page("Popedom/DeptMain.aspx"));
 			Assert.Contains("src=\"DeptTree.aspx\"", site.Html);
 			site.Get(Page("Popedom/DeptTree.aspx"));
@@ -146,14 +148,14 @@ namespace FileManage.Tests
 			string dict = "7" + NewNumber(6), name = "D" + dict;
 			Scalar("insert into Base_DictClass (DictID, DictName) values (@p0, @p1)", dict, name);
 			for (int code = 10; code <= 20; code++)
-				Scalar("insert into Base_Dictionary (DictName, Code, Name) values (@p0, @p1, @p2)", name, code.ToString(), "条目" + code);
+				Scalar("insert into Base_Dictionary (DictName, Code, Name) values (@p0, @p1, @p2)", name, code.ToString(), "条目" + (code == 20 ? "'" : "") + code);
 			SiteClient picker = new SiteClient();
 			picker.Get(Page("CommForm/ChooseDict.aspx?pDictType=" + dict));
 			Assert.Contains("记录总数：<font color=\"blue\"><b>11</b>", picker.Html);
 			Assert.Contains("__doPostBack('Gpn_Dict','2')", picker.Html);
 			picker.Post("__EVENTTARGET", "Gpn_Dict", "__EVENTARGUMENT", "2");
 			picker.Post(Row(picker.Html, "Gcg_Dict", "20"), "rdbOne", "Btn_OK", "确定");
-			Assert.Contains("confirmSelect('20,条目20')", picker.Html);
+			Assert.Contains("confirmSelect('20,条目\\u002720')", picker.Html);
 			Assert.Equal("JS02,普通用户", Pick("Popedom/ChooseRole.aspx", "Gcg_Role", "JS02"));
 
 			string id = NewId("U7");
@@ -169,13 +171,17 @@ namespace FileManage.Tests
 
 			Press(site, "Gcg_UserList", id, 1, "Btn_ModUser", "修改用户");
 			Assert.Equal("新用户", SiteClient.FormFields(site.Html)["Tb_UserName"]);
+			// The password is not sent to the page; left empty, the stored one stays.
+			Assert.Equal("", SiteClient.FormFields(site.Html)["Tb_Password"]);
 			site.Post("Tb_UserName", "改名用户", "Btn_Save", "保存");
 			Assert.Contains("<td>改名用户</td>", site.Html);
+			Assert.Equal("pw", Scalar("select PassWord from Pdm_UserID where UserID=@p0", id));
 			site.Get(Page("Popedom/UserTree.aspx"));
 			Assert.Contains("url:QueryUserPopedom.aspx?pID=" + id + "&pDisplayType=1;", site.Html);
 
 			site.Get(Page("Popedom/QueryUserPopedom.aspx?pID=" + id + "&pDisplayType=1"));
 			Assert.Equal("改名用户", SiteClient.FormFields(site.Html)["Tb_UserName"]);
+			Assert.Equal("", SiteClient.FormFields(site.Html)["Tb_Password"]);
 			site.Post("Btn_DelUser1", "删除用户");
 			Assert.Equal("删除用户信息成功!", Alert(site));
 			Assert.Equal("0", Scalar("select count(*) from Pdm_UserID where UserID=@p0", id));
@@ -447,7 +453,14 @@ namespace FileManage.Tests
 		public void ARoleInUseIsNotDeleted()
 		{
 			string role = NewRole(withOptions: false);
-			NewUser(role);
+			// 4 screen rights, 10 users and 10 menus: in use 24 times.
+			PopedomService pdm = new PopedomService();
+			for (int i = 0; i < 10; i++)
+			{
+				NewUser(role);
+				if (i < 4) Assert.Equal(1, pdm.AddRolePdm(new RolePdmInf { pRoleCode = role, pFormName = "../Popedom/F" + i + ".aspx", pFormCaption = "F", pProperty = new string('0', 41) }));
+				Assert.Equal(1, pdm.AddRoleMenuPdm(new RoleMenuPdmInf { pRoleCode = role, pMenuID = "9" + i, pVisible = "1" }));
+			}
 			SiteClient site = AdminTests.Admin();
 			site.Get(Page("Popedom/QueryRolePopedom.aspx?pID=0&pDisplayType=0"));
 			AdminTests.Press(site, "Gcg_RoleList", role, 1, "Btn_DelRole", "删除角色");

@@ -46,12 +46,12 @@ namespace FileManage.Tests
 		}
 
 		/// <summary>A top folder of the library, numbered as DocDirsEdit numbers it.</summary>
-		string NewFolder(string docId, string readDept)
+		string NewFolder(string docId, string readDept, string name = "目录")
 		{
 			lock (ids)
 			{
 				string dirId = (Convert.ToInt32(Scalar("select isnull(max(DirID),'10') from File_DocDir where ParentID='0'")) + 1).ToString();
-				Assert.Equal(1, files.AddDocDirInfo(new DocDirInf { pDirID = dirId, pDocID = docId, pDirName = "目录" + dirId, pParentID = "0",
+				Assert.Equal(1, files.AddDocDirInfo(new DocDirInf { pDirID = dirId, pDocID = docId, pDirName = name + dirId, pParentID = "0",
 					pAuditer = Scalar("select Auditer from File_DocDataBase where DocID=@p0", docId), pReadDept = readDept, pRemark = "", pCreater = "测试", pCreateDate = DateTime.Now.ToString() }));
 				return dirId;
 			}
@@ -153,8 +153,8 @@ namespace FileManage.Tests
 				Scalar("select FileName+'|'+State+'|'+cast(FileSize as varchar(10))+'|'+FileImage from File_DocFiles where SysID=@p0", sysId));
 
 			site.Get("DocFilesEdit.aspx?pSysID=" + sysId);
-			site.Post("Tb_FileName", "新名" + sysId, "Tb_Remark", "新的说明", "Btn_Save", "保存");
-			Assert.Contains("<script>confirmSelect('新名" + sysId + "');</script>", site.Html);
+			site.Post("Tb_FileName", "新名" + sysId + "'", "Tb_Remark", "新的说明", "Btn_Save", "保存");
+			Assert.Contains("<script>confirmSelect('新名" + sysId + "\\u0027');</script>", site.Html);
 			Assert.Equal("新的说明", Scalar("select Remarks from File_DocFiles where SysID=@p0", sysId));
 
 			site.Get("QueryCommFile.aspx?pType=1&pID=" + docId);
@@ -227,6 +227,9 @@ namespace FileManage.Tests
 			site.Post("ImgBtn_Download.x", "3", "ImgBtn_Download.y", "3");
 			Assert.Contains("OpenFile('/FileManage/EntpseFileDB/EntpseFile/" + fileId + "')", site.Html);
 			Assert.Equal("2", Scalar("select count(*) from File_DocOperLog where FileID=@p0 and Type='12'", sysId));
+			// A library the department may not read does not list its documents.
+			site.Get("/FileManage/FileManage/QueryCommFile.aspx?pType=1&pID=" + other);
+			Assert.Contains("/FrameWork/CommForm/AccessError.aspx", site.Url.AbsoluteUri);
 		}
 
 		[Fact]
@@ -243,6 +246,8 @@ namespace FileManage.Tests
 			site.Post("ImgBtn_MoveDir.x", "3", "ImgBtn_MoveDir.y", "3");
 			Assert.Contains("MoveTree('" + from + "','" + sysId + "','" + docId + "');", site.Html);
 			Assert.Contains("<item id=\"" + to + "\" text=\"目录" + to + "\"", site.Get("DocTreeManage.aspx?pDocID=" + docId));
+			string amp = NewFolder(docId, dept, "研发&");
+			Assert.Contains("<item id=\"" + amp + "\" text=\"研发&amp;" + amp + "\"", site.Get("DocTreeManage.aspx?pDocID=" + docId));
 			site.Get("choosedocdir.aspx?pDirID=" + from + "&pSysID=" + sysId + "&pDocID=" + docId);
 			site.Post("Hd_EDirID", to, "Hd_Type", "choose");
 			Assert.Contains("<script>confirmClose('" + sysId + "@" + from + "@" + to + "');</script>", site.Html);

@@ -1,6 +1,8 @@
 using System;
 using System.Text;
 using System.Text.RegularExpressions;
+using GcPopedom.PdmClassStructuralClass;
+using GcPopedom.PopedomClass;
 using MiddleClass.FileManage;
 using StructuralClass.FileManage;
 using Xunit;
@@ -174,7 +176,7 @@ namespace FileManage.Tests
 			string user = NewUser(NewRole());
 			SiteClient site = LogIn(user);
 			string from = NewFolder(site, "0", "甲" + user);
-			string to = NewFolder(site, "0", "乙" + user);
+			string to = NewFolder(site, "0", "乙&" + user);
 			string sysId = Upload(site, from, "m.txt", Encoding.UTF8.GetBytes("m"), "移动" + user);
 
 			site.Get(Page("ShowUserFileDetail.aspx?pSysID=" + sysId));
@@ -183,7 +185,7 @@ namespace FileManage.Tests
 
 			site.Get(Page("UserTreeManage.aspx"));
 			Assert.Contains("<item id=\"" + from + "\" text=\"甲" + user + "\"", site.Html);
-			Assert.Contains("<item id=\"" + to + "\" text=\"乙" + user + "\"", site.Html);
+			Assert.Contains("<item id=\"" + to + "\" text=\"乙&amp;" + user + "\"", site.Html);
 
 			site.Get(Page("chooseuserdir.aspx?pDirID=" + from + "&pSysID=" + sysId));
 			site.Post("Hd_EDirID", to, "Hd_Type", "choose");
@@ -192,7 +194,7 @@ namespace FileManage.Tests
 			Assert.Equal(sysId, FileSysId(site, to, "移动" + user));
 			Assert.Null(FileSysId(site, from, "移动" + user));
 			site.Get(Page("ShowUserFileDetail.aspx?pSysID=" + sysId));
-			Assert.Contains("从[<font color=red>甲" + user + "</font>]移动到[<font color=red>乙" + user + "</font>]", site.Html);
+			Assert.Contains("从[<font color=red>甲" + user + "</font>]移动到[<font color=red>乙&amp;" + user + "</font>]", site.Html);
 		}
 
 		[Fact]
@@ -203,7 +205,10 @@ namespace FileManage.Tests
 			string role = NewRole();
 			string inRole = NewUser(role, "12");
 			string named = NewUser(NewRole(), "12");
-			string outsider = NewUser(NewRole(), "12");
+			// An outsider whose role code is part of the shared role's code.
+			string part = role.Substring(0, role.Length - 1);
+			Assert.Equal(1, new PopedomService().AddRoleList(new RoleListInf { pRoleCode = part, pRoleName = "角色" + part, pRemarks = "", pFlag = "0" }));
+			string outsider = NewUser(part, "12");
 			SiteClient site = LogIn(owner);
 			string dir = NewFolder(site, "0", "目录" + owner);
 			string sysId = Upload(site, dir, "s.txt", Encoding.UTF8.GetBytes("s"), "共享" + owner);
@@ -243,6 +248,8 @@ namespace FileManage.Tests
 			}
 			SiteClient stranger = LogIn(outsider);
 			stranger.Get(Page("QueryUserShareFiles.aspx"));
+			Assert.DoesNotContain("共享" + owner, stranger.Html);
+			stranger.Get(SiteClient.Root + "FrameWork/ComForm/DeskMain.aspx");
 			Assert.DoesNotContain("共享" + owner, stranger.Html);
 		}
 
@@ -288,6 +295,9 @@ namespace FileManage.Tests
 			SiteClient admin = LogIn(NewUser("JS01"));
 			string role = NewRole(false);
 			SiteClient user = LogIn(NewUser(role));
+			// With no options the role has no space, and the personal files still open.
+			user.Get(Page("QueryUserFile.aspx?pID=0"));
+			Assert.EndsWith("QueryUserFile.aspx?pID=0", user.Url.AbsoluteUri);
 
 			admin.Get(Page("QueryFileOption.aspx"));
 			admin.Post("Dd_Role", role, "Tb_UserSpace", "50", "Tb_FileSize", "1", "Cb_UpLoadComm", "on", "Btn_Save", "增加");
@@ -351,10 +361,9 @@ namespace FileManage.Tests
 		{
 			SiteClient site = LogIn(NewUser(NewRole()));
 			site.Get(Page("QueryFileOption.aspx"));
-			// (The error page's message travels in the redirect as raw UTF-8, which browsers read and
-			// HttpWebRequest does not.)
+			// (The error page's message and path travel URL-encoded in the redirect.)
 			Assert.EndsWith("/FrameWork/CommForm/AccessError.aspx", site.Url.AbsolutePath);
-			Assert.EndsWith("&pPath=/FileManage/FileManage/QueryFileOption.aspx", site.Url.Query);
+			Assert.EndsWith("&pPath=%2fFileManage%2fFileManage%2fQueryFileOption.aspx", site.Url.Query);
 			Assert.DoesNotContain("Gcg_Config", site.Html);
 		}
 	}

@@ -139,6 +139,8 @@ namespace FileManage.Tests
 			site.Get("FrameWork/CommForm/frmChangePw.aspx");
 			site.Post("Tb_UserID", user, "Tb_BPW", "wrong", "Tb_NPW", "new", "Tb_JPW", "new", "Btn_OK", "确定");
 			Assert.Contains("alert('输入的用户帐号不存在或口令输入错误,请重新输入!')", site.Html);
+			// A confirmation that differs changes nothing, even with no client script.
+			Assert.DoesNotContain("alert(", site.Post("Tb_UserID", user, "Tb_BPW", "pw", "Tb_NPW", "new", "Tb_JPW", "other", "Btn_OK", "确定"));
 			site.Post("Tb_UserID", user, "Tb_BPW", "pw", "Tb_NPW", "new", "Tb_JPW", "new", "Btn_OK", "确定");
 			Assert.Contains("alert('密码修改成功!')", site.Html);
 
@@ -255,6 +257,9 @@ namespace FileManage.Tests
 			site.Get(global);
 			Assert.Contains("<div id=\"pErrorInf\" style=\"color:red\">系统没有此页。</div>", site.Html);
 			Assert.Contains("发生错误页面:/FileManage/FrameWork/ComForm/NoSuchPage.aspx", site.Html);
+			// The tree pages and the user editor check the login as BasePage does.
+			Assert.StartsWith("/FileManage/FrameWork/CommForm/AccessError.aspx?pError=", RedirectOf("FrameWork/Popedom/DeptTree.aspx"));
+			Assert.StartsWith("/FileManage/FrameWork/CommForm/AccessError.aspx?pError=", RedirectOf("FrameWork/Popedom/UsersEdit.aspx?pUserID=ADMINSYS&pDisplayType=2"));
 		}
 
 		[Fact]
