@@ -175,9 +175,8 @@ namespace ComFunction
 		{
 			string strDate="";
 			DateTime datetime=pDateTime;
-			DateType datetype=pDateType;
 			// A DateType value outside the listed cases returns an empty string.
-			switch (datetype)
+			switch (pDateType)
 			{
 				case DateType.dtLong:
 					strDate=datetime.ToString("yyyy-MM-dd HH:mm:ss");
@@ -215,8 +214,7 @@ namespace ComFunction
 			// The current time comes from DBFunClass.GetSysDate, not the web server clock, so
 			// these strings follow the database clock.
 			DateTime datetime=DBFunClass.GetSysDate();
-			DateType datetype=pDateType;
-			switch (datetype)
+			switch (pDateType)
 			{
 				case DateType.dtLong:
 					strDate=datetime.ToString("yyyy-MM-dd HH:mm:ss");
