@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 
 using MiddleClass.FileManage;
 using MiddleClass.DBFunction;
-using System.Linq;
 
 namespace FileManage
 {

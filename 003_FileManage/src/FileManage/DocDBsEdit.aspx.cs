@@ -10,7 +10,6 @@ using MiddleClass.DBFunction;
 using MiddleClass.FileManage;
 
 using StructuralClass.FileManage;
-using System.Linq;
 
 namespace FileManage
 {

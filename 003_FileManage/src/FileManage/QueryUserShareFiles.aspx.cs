@@ -9,7 +9,6 @@ using MiddleClass.DBFunction;
 using MiddleClass.FileManage;
 
 using StructuralClass.FileManage;
-using System.Linq;
 
 namespace FileManage
 {
