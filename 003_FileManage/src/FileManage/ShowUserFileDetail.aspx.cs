@@ -56,7 +56,7 @@ namespace FileManage
 			// 在此处放置用户代码以初始化页面
 			if (!IsPostBack)
 			{
-                string Td_Report = "";
+                string sLogHtml = "";
 				Lab_SysID.Text  =(Request.QueryString["pSysID"]==null)?"":HtmlText(Request.QueryString["pSysID"].ToString());
 				UserFilesInf    dUserFiles= FileMClass.GetUserFilesInfo(Lab_SysID.Text) ;
 
@@ -84,21 +84,21 @@ namespace FileManage
 					                " where FileID='"+SqlText(Lab_SysID.Text)+"' order by OperDate";
 				DataSet dsLog       = new DataSet();
 				dsLog               = DBFunClass.GetQueryDataSet(strView);
-				Td_Report = "";
-				DataRowCollection o1 = dsLog.Tables[0].Rows;
-				for (int i=0;i<o1.Count;i++)
+				sLogHtml = "";
+				DataRowCollection operRows = dsLog.Tables[0].Rows;
+				for (int i=0;i<operRows.Count;i++)
 				{
-					Td_Report=Td_Report+"<tr><td height='20'>◎["+HtmlText(o1[i]["OperName"].ToString())+"]于"+HtmlText(o1[i]["OperDate"].ToString())+"进行了:<font color=red>"+HtmlText(o1[i]["ReadType"].ToString())+"</font>操作</td></tr>";
+					sLogHtml=sLogHtml+"<tr><td height='20'>◎["+HtmlText(operRows[i]["OperName"].ToString())+"]于"+HtmlText(operRows[i]["OperDate"].ToString())+"进行了:<font color=red>"+HtmlText(operRows[i]["ReadType"].ToString())+"</font>操作</td></tr>";
 				}
-				Td_OperLog.InnerHtml   = "<table width='99%'>"+Td_Report+"</table>";
-				Td_Report = "";
-				DataRowCollection o2 = dsLog.Tables[1].Rows;
-				for (int i=0;i<o2.Count;i++)
+				Td_OperLog.InnerHtml   = "<table width='99%'>"+sLogHtml+"</table>";
+				sLogHtml = "";
+				DataRowCollection moveRows = dsLog.Tables[1].Rows;
+				for (int i=0;i<moveRows.Count;i++)
 				{
-					Td_Report=Td_Report+"<tr><td height='20'>◎["+HtmlText(o2[i]["OperName"].ToString())+"]于"+HtmlText(o2[i]["OperDate"].ToString())+"把此文件:从[<font color=red>"+HtmlText(o2[i]["BDirName"].ToString())+"</font>]移动到["+
-						"<font color=red>"+HtmlText(o2[i]["EDirName"].ToString())+"</font>]</td></tr>";
+					sLogHtml=sLogHtml+"<tr><td height='20'>◎["+HtmlText(moveRows[i]["OperName"].ToString())+"]于"+HtmlText(moveRows[i]["OperDate"].ToString())+"把此文件:从[<font color=red>"+HtmlText(moveRows[i]["BDirName"].ToString())+"</font>]移动到["+
+						"<font color=red>"+HtmlText(moveRows[i]["EDirName"].ToString())+"</font>]</td></tr>";
 				}
-				Td_MoveLog.InnerHtml   = "<table width='99%'>"+Td_Report+"</table>";
+				Td_MoveLog.InnerHtml   = "<table width='99%'>"+sLogHtml+"</table>";
 				//发送电子邮件
 				String sSendEailBody = "文件名称:" + dUserFiles.pFileName + "\n" + dUserFiles.pRemarks + "   \n下载地址:" + Lab_URL.Text + "  \n";
 				Td_SendEail.InnerHtml="<a href='mailto:xxx@xxx.xxx?subject=文件【" + HtmlText(dUserFiles.pFileName)+ "】下载&body=" + HtmlText(sSendEailBody) + "'>发送给网友</a>";
