@@ -137,16 +137,16 @@ namespace FileManage
 		/// <returns></returns>
 		public string UploadComm()
 		{
-			string isPeru;
+			string isOwner;
 			String strComm  = "Select isnull(count(1),0) Num from File_UserFiles where CreateID = '"+SqlText(Session["UserID"].ToString())+"' and SysID='"+SqlText(Lab_SysID.Text)+"'";
-			isPeru          =DBFunClass.GetQueryValue(strComm);
-			if (isPeru=="0")
+			isOwner         =DBFunClass.GetQueryValue(strComm);
+			if (isOwner=="0")
 			{
-				isPeru="false";
+				isOwner="false";
 			}else{
-				isPeru="true";
+				isOwner="true";
 			}
-			return isPeru;
+			return isOwner;
 		}
 
 
