@@ -335,21 +335,21 @@ namespace FrameWork.Popedom
 
 		protected void Btn_DelPdm_Click(object sender, EventArgs e)
 		{
-			string FormName="";
 			string RoleCode="";
+			string FormName="";
 			string valueString=FunClass.GetRadioLYDBGrid(this.Gcg_RolePdmList,"1|3");
 			if(valueString.Trim()!="")
 			{
 				string[] TempString=valueString.Split('|');
-				FormName=TempString[0].ToString();
-				RoleCode=TempString[1].ToString();
+				RoleCode=TempString[0].ToString();
+				FormName=TempString[1].ToString();
 			}
-			if(FormName==""||RoleCode=="")
+			if(RoleCode==""||FormName=="")
 			{
 				FunClass.ShowMessage(this.Page,"没有选择要删除的角色权限信息!");
 				return;
 			}
-			int R=PdmClass.DelRolePdm(RoleCode,FormName);
+			int R=PdmClass.DelRolePdm(FormName,RoleCode);
 			if(R==1)
 			{
 				FunClass.ShowMessage(this.Page,"删除角色权限信息成功!");
@@ -363,21 +363,21 @@ namespace FrameWork.Popedom
 
 		protected void Btn_ModPdm_Click(object sender, EventArgs e)
 		{
-			string FormName="";
 			string RoleCode="";
+			string FormName="";
 			string valueString=FunClass.GetRadioLYDBGrid(this.Gcg_RolePdmList,"1|3");
 			if(valueString.Trim()!="")
 			{
 				string[] TempString=valueString.Split('|');
-				FormName=TempString[0].ToString();
-				RoleCode=TempString[1].ToString();
+				RoleCode=TempString[0].ToString();
+				FormName=TempString[1].ToString();
 			}
-			if(FormName==""||RoleCode=="")
+			if(RoleCode==""||FormName=="")
 			{
 				FunClass.ShowMessage(this.Page,"没有选择要修改的角色权限信息!");
 				return;
 			}
-			string URLString="RolesPdmEdit.aspx?pRoleCode="+FormName+"&pFormName="+RoleCode+"&pDisplayType=2";
+			string URLString="RolesPdmEdit.aspx?pRoleCode="+RoleCode+"&pFormName="+FormName+"&pDisplayType=2";
 			FunClass.OpenPage(this.Page,URLString);
 		}
 		protected void Btn_AddMenu_Click(object sender, EventArgs e)
@@ -388,21 +388,21 @@ namespace FrameWork.Popedom
 
 		protected void Btn_DelMenu_Click(object sender, EventArgs e)
 		{
-			string MenuID="";
 			string RoleCode="";
+			string MenuID="";
 			string valueString=FunClass.GetRadioLYDBGrid(this.Gcg_UserTree,"1|3");
 			if(valueString.Trim()!="")
 			{
 				string[] TempString=valueString.Split('|');
-				MenuID=TempString[0].ToString();
-				RoleCode=TempString[1].ToString();
+				RoleCode=TempString[0].ToString();
+				MenuID=TempString[1].ToString();
 			}
-			if(MenuID==""||RoleCode=="")
+			if(RoleCode==""||MenuID=="")
 			{
 				FunClass.ShowMessage(this.Page,"没有选择要删除的角色控制的菜单树信息!");
 				return;
 			}
-			int R=PdmClass.DelRoleMenuPdm(RoleCode,MenuID);
+			int R=PdmClass.DelRoleMenuPdm(MenuID,RoleCode);
 			if(R==1)
 			{
 				FunClass.ShowMessage(this.Page,"删除角色控制的菜单树信息成功!");
@@ -416,21 +416,21 @@ namespace FrameWork.Popedom
 
 		protected void Btn_ModMenu_Click(object sender, EventArgs e)
 		{
-			string MenuID="";
 			string RoleCode="";
+			string MenuID="";
 			string valueString=FunClass.GetRadioLYDBGrid(this.Gcg_UserTree,"1|3");
 			if(valueString.Trim()!="")
 			{
 				string[] TempString=valueString.Split('|');
-				MenuID=TempString[0].ToString();
-				RoleCode=TempString[1].ToString();
+				RoleCode=TempString[0].ToString();
+				MenuID=TempString[1].ToString();
 			}
-			if(MenuID==""||RoleCode=="")
+			if(RoleCode==""||MenuID=="")
 			{
 				FunClass.ShowMessage(this.Page,"没有选择要修改的角色控制的菜单树信息!");
 				return;
 			}
-			string URLString="RolesTreeEdit.aspx?pRoleCode="+MenuID+"&pMenuID="+RoleCode+"&pDisplayType=2";
+			string URLString="RolesTreeEdit.aspx?pRoleCode="+RoleCode+"&pMenuID="+MenuID+"&pDisplayType=2";
 			FunClass.OpenPage(this.Page,URLString);
 		}
 	}

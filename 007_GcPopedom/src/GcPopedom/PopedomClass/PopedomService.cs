@@ -459,8 +459,6 @@ namespace GcPopedom.PopedomClass
 
 		/// <summary>
 		/// 删除角色功能权限信息
-		/// (QueryRolePopedom 从列表第1列取角色代码、第3列取功能代码,
-		/// 其局部变量名与所取的值相反, 故第一个参数实为功能代码)
 		/// </summary>
 		/// <param name="pFormName">功能代码</param>
 		/// <param name="pRoleCode">角色代码</param>
@@ -516,8 +514,6 @@ namespace GcPopedom.PopedomClass
 
 		/// <summary>
 		/// 删除角色菜单权限信息
-		/// (QueryRolePopedom 从列表第1列取角色代码、第3列取菜单代码,
-		/// 其局部变量名与所取的值相反, 故第一个参数实为菜单代码)
 		/// </summary>
 		/// <param name="pMenuID">菜单代码</param>
 		/// <param name="pRoleCode">角色代码</param>
