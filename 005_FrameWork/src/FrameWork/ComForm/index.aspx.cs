@@ -15,8 +15,7 @@ namespace FrameWork.ComForm
         {
             string IsClose = Request.QueryString["IsClose"] == null ? "0" : Request.QueryString["IsClose"].ToString();
             string IsLogin = this.Session["IsLogin"] == null ? "false" : this.Session["IsLogin"].ToString().Trim().ToLower();
-            bool result = IsLogin == "true";
-            if (!result)
+            if (IsLogin != "true")
                 this.FunClass.OpenPage(this.Page, "FrmLogin.aspx?IsClose=" + HttpUtility.UrlEncode(IsClose));
         }
 

@@ -122,13 +122,11 @@ namespace FrameWork.CommForm//登录页面.
                 return;
             }
             
-            int UserIDIsExists = PdmClass.UserIDIsExists(Tb_UserID.Text);
-            switch (UserIDIsExists)
+            switch (PdmClass.UserIDIsExists(Tb_UserID.Text))
             {
                 case 0:
                     {
-                        int userPassSystem = PdmClass.UserPassSystem(Tb_UserID.Text, Tb_PassWord.Text, dUserInfo);
-                        switch (userPassSystem)
+                        switch (PdmClass.UserPassSystem(Tb_UserID.Text, Tb_PassWord.Text, dUserInfo))
                         {
                             case 0:
                                 {
