@@ -55,8 +55,8 @@ namespace FrameWork.CommForm//登录页面.
                 DataRowCollection dr = pDataTable.Rows;//在线用户列表中的一行
                 for (int i = 0; i < dr.Count; i++)
                 {
-                    string userName = dr[i]["UserID"].ToString().ToLower();
-                    if (userName == pUserID.ToLower())
+                    string userID = dr[i]["UserID"].ToString().ToLower();
+                    if (userID == pUserID.ToLower())
                     {
                         result = true;
                         break;
