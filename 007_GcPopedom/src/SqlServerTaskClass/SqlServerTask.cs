@@ -2918,25 +2918,25 @@ namespace SqlServerTaskClass
 		{ 
 			string   ROOTTree=GetQueryValue("select DeptName from Base_Department where ParentID='0'");
 			string   sRootID = GetQueryValue("select DeptID from Base_Department where ParentID='0'");
-			string   tVFOXProVar="<?xml version='1.0' encoding='utf-8' ?>\n";  
+			string   sTreeXml="<?xml version='1.0' encoding='utf-8' ?>\n";  
 			string   childTree="";		
 			
-			tVFOXProVar+="<tree id=\"0\">\n"; 
+			sTreeXml+="<tree id=\"0\">\n"; 
 			if(sRootID.Trim()!="")
 			{
-				tVFOXProVar+="<item text='";
-				tVFOXProVar+=ROOTTree;//增加根节点 
-				tVFOXProVar+="' id='";
-				tVFOXProVar+=sRootID;
+				sTreeXml+="<item text='";
+				sTreeXml+=ROOTTree;//增加根节点 
+				sTreeXml+="' id='";
+				sTreeXml+=sRootID;
 
-				tVFOXProVar+="' im0=\"book.gif\" im1=\"books_open.gif\" im2=\"book.gif\">\n";
+				sTreeXml+="' im0=\"book.gif\" im1=\"books_open.gif\" im2=\"book.gif\">\n";
 				childTree=GetUserLists(sRootID);
-				tVFOXProVar+=childTree;
-				tVFOXProVar+="</item>"; 
+				sTreeXml+=childTree;
+				sTreeXml+="</item>"; 
 			}
 
-			tVFOXProVar+="</tree>";
-			return   tVFOXProVar;
+			sTreeXml+="</tree>";
+			return   sTreeXml;
 		}
 		#endregion
 		
@@ -3427,25 +3427,25 @@ namespace SqlServerTaskClass
 		{ 
 			string ROOTTree=GetQueryValue("select DeptName from Base_Department where ParentID='0'");
 			string   sRootID = GetQueryValue("select DeptID from Base_Department where ParentID='0'");
-			string   tVFOXProVar="<?xml version='1.0' encoding='utf-8' ?>\n";  
+			string   sTreeXml="<?xml version='1.0' encoding='utf-8' ?>\n";  
 			string   childTree="";		
 			
-			tVFOXProVar+="<tree id=\"0\">\n"; 
+			sTreeXml+="<tree id=\"0\">\n"; 
 			if(sRootID.Trim()!="")
 			{
-				tVFOXProVar+="<item text='";
-				tVFOXProVar+=ROOTTree;//增加根节点 
-				tVFOXProVar+="' id='";
-				tVFOXProVar+=sRootID;
+				sTreeXml+="<item text='";
+				sTreeXml+=ROOTTree;//增加根节点 
+				sTreeXml+="' id='";
+				sTreeXml+=sRootID;
 
-				tVFOXProVar+="' im0=\"book.gif\" im1=\"books_open.gif\" im2=\"book.gif\">\n";
+				sTreeXml+="' im0=\"book.gif\" im1=\"books_open.gif\" im2=\"book.gif\">\n";
 				childTree=GetDeptLists(sRootID);
-				tVFOXProVar+=childTree;
-				tVFOXProVar+="</item>"; 
+				sTreeXml+=childTree;
+				sTreeXml+="</item>"; 
 			}
 
-			tVFOXProVar+="</tree>";
-			return   tVFOXProVar;
+			sTreeXml+="</tree>";
+			return   sTreeXml;
 		}
 		#endregion
 	}
