@@ -1760,7 +1760,7 @@ namespace SqlServerTaskClass
 				SqlCon.Close();
 			}
 
-			SqlDataReader dString; 
+			SqlDataReader dCountReader; 
 			//判断用户角色中有没有和当前的角色相关	
 			wqueryMenuNode = "select isnull(count(*),0) as countnum from Pdm_UserRoles where RoleCode=@RoleCode";		
 			SqlCon.Open();
@@ -1768,11 +1768,11 @@ namespace SqlServerTaskClass
 			dCmd.Parameters.Add(NewPara("@RoleCode",SRoleCode));
 			try
 			{
-				dString = dCmd.ExecuteReader();
-				if(dString.Read())
+				dCountReader = dCmd.ExecuteReader();
+				if(dCountReader.Read())
 				{
-					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dString["countnum"])).ToString();
-					dString.Close();
+					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dCountReader["countnum"])).ToString();
+					dCountReader.Close();
 				}
 			}
 			finally
@@ -1788,11 +1788,11 @@ namespace SqlServerTaskClass
 			dCmd.Parameters.Add(NewPara("@RoleCode",SRoleCode));
 			try
 			{
-				dString = dCmd.ExecuteReader();		
-				if(dString.Read())
+				dCountReader = dCmd.ExecuteReader();		
+				if(dCountReader.Read())
 				{
-					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dString["countnum"])).ToString();
-					dString.Close();
+					pCountNum = (Convert.ToInt32(pCountNum) + Convert.ToInt32(dCountReader["countnum"])).ToString();
+					dCountReader.Close();
 				}
 			}
 			finally
