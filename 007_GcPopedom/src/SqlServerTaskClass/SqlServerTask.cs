@@ -3118,9 +3118,9 @@ namespace SqlServerTaskClass
 		{			
 			//0 失败,1 成功,2 有标记不能删除
 			int FormLoadState;
-			int wMenuNum = Convert.ToInt16(IfExistCode("select isnull(Flag,0) as countnum from Base_Dictionary where DictName=@DictName and Code=@Code",NewPara("@DictName",SDictName),NewPara("@Code",SCode)));
+			int wFlag = Convert.ToInt16(IfExistCode("select isnull(Flag,0) as countnum from Base_Dictionary where DictName=@DictName and Code=@Code",NewPara("@DictName",SDictName),NewPara("@Code",SCode)));
 			//如果该代码有标记则返回信息
-			if(wMenuNum >= 1)
+			if(wFlag >= 1)
 			{
 				FormLoadState = 2;
 			}
