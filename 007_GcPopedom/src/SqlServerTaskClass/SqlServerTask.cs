@@ -3370,8 +3370,7 @@ namespace SqlServerTaskClass
 				pqqCode = Convert.ToInt32(sString);
 				pqqCode = pqqCode+1;
 				qqCode = pqqCode.ToString();
-				string av = qqCode.PadRight(2,'0');
-				return av;
+				return qqCode.PadRight(2,'0');
 			}
 			if(SParentID == "01" )
 			{
