@@ -1735,11 +1735,11 @@ namespace SqlServerTaskClass
 			//0：没有数据,(+)：有数据
 			string pCountNum = "0";
 			string wqueryMenuNode;		
-			string wqueryRorlPOpede;
+			string wqueryRolePopedom;
 			//首先判断角色在权限表中是否有相关数据
-			wqueryRorlPOpede = "select isnull(count(*),0) as countnum from Pdm_RolePopedom where RoleCode=@RoleCode";
+			wqueryRolePopedom = "select isnull(count(*),0) as countnum from Pdm_RolePopedom where RoleCode=@RoleCode";
 			SqlCon.Open();
-			SqlCommand dCmd = new SqlCommand(wqueryRorlPOpede, SqlCon);
+			SqlCommand dCmd = new SqlCommand(wqueryRolePopedom, SqlCon);
 			dCmd.Parameters.Add(NewPara("@RoleCode",SRoleCode));
 			try
 			{
