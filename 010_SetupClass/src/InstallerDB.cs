@@ -67,7 +67,7 @@ namespace SetupClass
 
 			SqlConnection con=  new SqlConnection("user id=" + sUserID + ";password=" + sPW + ";database=master;server=" + sServerName);
 			SqlCommand cmd = new SqlCommand(strExistDB, con);
-			cmd.Parameters.AddWithValue("@name", (object)DBName ?? string.Empty);
+			cmd.Parameters.AddWithValue("@name", DBName ?? string.Empty);
 
 			cmd.Connection.Open();
 			cmd.Connection.ChangeDatabase("master");
