@@ -111,9 +111,9 @@ namespace SetupClass
 		protected void  ModXML()
 		{
             String strTargetDir = new DirectoryInfo(Assembly.GetExecutingAssembly().Location).Parent.FullName;
-            string strFiiePath = strTargetDir + @"\web.config";
+            string strFilePath = strTargetDir + @"\web.config";
 			
-			FileInfo fileInfo=new FileInfo(strFiiePath);	
+			FileInfo fileInfo=new FileInfo(strFilePath);	
 			// A missing config file only shows a message and returns; Install still goes on to the
 			// database step.
 			if(!fileInfo.Exists)
@@ -126,7 +126,7 @@ namespace SetupClass
 			// With no resolver, DTDs or external entities in the file are not fetched while
 			// loading.
 			doc.XmlResolver = null;
-			doc.Load(strFiiePath);
+			doc.Load(strFilePath);
 			XmlNodeList nlist=doc.DocumentElement.ChildNodes;
 			foreach (XmlNode node in nlist)
 			{
@@ -148,7 +148,7 @@ namespace SetupClass
 					}
 				}
 			}
-			doc.Save(strFiiePath);
+			doc.Save(strFilePath);
 		}
 	}
 }
